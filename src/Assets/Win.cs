@@ -1,0 +1,12 @@
+using UnityEngine;
+using System.Collections;
+
+public partial class Win : MonoBehaviour
+{
+	// Use this for initialization
+	IEnumerator Start ()
+	{
+		yield return new WaitForSeconds (4);
+
+	}
+}

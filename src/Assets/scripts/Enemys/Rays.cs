@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Rays : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	public void RotateRays()
+	{
+	}
+}
