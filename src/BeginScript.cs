@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClassLibrary_LZMA_2010;
 public class BeginScript : MonoBehaviour
 {
     public static bool soundOn = false;

@@ -173,7 +173,7 @@ public class TurretManager : MonoBehaviour
             //<ScatterCount>0.00</ScatterCount>
             helpXml.ElementAt(13).Value = turrets[i].ScatterCount.ToString();
             //<SplashRadius>0.00</SplashRadius>
-            helpXml.ElementAt(14).Value = turrets[i].SplashRadius.ToString();
+            helpXml.ElementAt(14).Value = turrets[i].SplashDamage.ToString();
             //<SplashMultiplier>0.00</SplashMultiplier>
             helpXml.ElementAt(15).Value = turrets[i].SplashRadius.ToString();
             //<StunChance>0.00</StunChance>
@@ -181,7 +181,8 @@ public class TurretManager : MonoBehaviour
             //<StunDuration>0.00</StunDuration>
             helpXml.ElementAt(17).Value = turrets[i].StunDuration.ToString();
             //<Unlocked>false</Unlocked>
-            helpXml.ElementAt(18).Value = turrets[i].Unlocked.ToString();
+            helpXml.ElementAt(18).Value = turrets[i].Type.ToString();
+            helpXml.ElementAt(19).Value = turrets[i].Unlocked.ToString();
         }
 
 

@@ -26,7 +26,7 @@ public class UniversumManager
     public IEnumerator LoadLevels()
     {
         string filePath;
-        if (PlayerPrefs.HasKey("fristReadLevels"))
+        if (PlayerPrefs.HasKey("fristReadLevels" + unversum))
         {
             filePath = Path.Combine(Application.persistentDataPath, "planets" + unversum + "Info.xml");
         }
@@ -75,6 +75,7 @@ public class UniversumManager
             helpString = helpString + nextHelp.ElementAt(inenrInner - 1).Value + "!";
 
             nextHelp = xmls2.ElementAt(lvlnumber2 - 1).Elements();
+            inenrInner = nextHelp.Count();
             for (int j = 0; j < (inenrInner - 1); j++)
             {
                 helpString = helpString + nextHelp.ElementAt(j).Value + "|";
@@ -88,14 +89,14 @@ public class UniversumManager
     public IEnumerator SaveLevels()
     {
         string filePath;
-        if (PlayerPrefs.HasKey("fristReadLevels"))
+        if (PlayerPrefs.HasKey("fristReadLevels" + unversum))
         {
             filePath = Path.Combine(Application.persistentDataPath, "planets" + unversum + "Info.xml");
         }
         else
         {
             filePath = Path.Combine(Application.streamingAssetsPath, "planets" + unversum + "Info.xml");
-            PlayerPrefs.SetInt("fristReadLevels", 1);
+            PlayerPrefs.SetInt("fristReadLevels" + unversum, 1);
         }
 
         string xmlString;
@@ -128,7 +129,7 @@ public class UniversumManager
             //<Unlocked>false</Unlocked>
             helpXml.ElementAt(0).Value = levels[i].Unlocked.ToString();
             //<HasActiveEvent>false</HasActiveEvent>
-            helpXml.ElementAt(1).Value = levels[i].HasActiveEvent.ToString();
+            helpXml.ElementAt(1).Value = levels[i].Eventable.ToString();
             //<StarNumber>0</StarNumber>
             helpXml.ElementAt(2).Value = levels[i].StarNumber.ToString();
             //<ActiveEventNumber>false</ActiveEventNumber>
