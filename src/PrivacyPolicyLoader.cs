@@ -67,6 +67,7 @@ public class PrivacyPolicyLoader : MonoBehaviour
 		}
 
 		privacyPolicyLink.text = linkPrivacyPolicy;
+		privacyPolicyText.text = textPrivacyPolicy;
 		privacyPolicyText.supportRichText = true;
 		privacyPolicyEmail.text = emailPrivacyPolicy;
 

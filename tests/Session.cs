@@ -10,9 +10,9 @@ using UnityEngine;
 // folder, and the game's static fields back to their initial values.
 static class Session
 {
-	public static string Begin()
+	public static string Begin(string data = null)
 	{
-		string data = Path.Combine(Path.GetTempPath(), "defender-tests", Guid.NewGuid().ToString("N"));
+		data = data ?? Path.Combine(Path.GetTempPath(), "defender-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(data);
 		foreach (Type t in typeof(PlayerScript).Assembly.GetTypes().Concat(typeof(ZenvirixCMS).Assembly.GetTypes()))
 		{

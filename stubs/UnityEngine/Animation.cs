@@ -44,7 +44,9 @@ namespace UnityEngine
 	{
 		List<AnimationState> states = new List<AnimationState>();
 		public WrapMode wrapMode { get; set; } = WrapMode.Default;
-		public bool playAutomatically { get; set; } = true;
+		bool autoPlayed;
+		/// <summary>Scene data: play the default (first) clip when the object first runs.</summary>
+		public bool playAutomatically { get; set; }
 
 		/// <summary>Scene data: a clip with its length in seconds; the first one added is the default clip.</summary>
 		public AnimationState AddClip(string name, float length)
@@ -82,10 +84,12 @@ namespace UnityEngine
 		internal override void OnCloned(Component original)
 		{
 			states = ((Animation)original).states.Select(s => s.Copy()).ToList();
+			autoPlayed = false;
 		}
 
 		internal void Advance(float dt)
 		{
+			if (playAutomatically && !autoPlayed && states.Count > 0) { autoPlayed = true; Play(); }
 			foreach (AnimationState s in states.ToArray())
 			{
 				if (!s.enabled) continue;

@@ -166,8 +166,13 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public float pitch { get; set; } = 1f;
 		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
+		public void Play() { Set(true); }
+		public void Stop() { Set(false); }
+		public void Pause() { Set(false); }
+		void Set(bool playing)
+		{
+			if (isPlaying != playing && gameObject.registered) Engine.Write("audio", gameObject.name + (playing ? " plays" : " stops"));
+			isPlaying = playing;
+		}
 	}
 }

@@ -231,3 +231,24 @@ namespace UnityEngine.UI
 		public Color color { get; set; } = Color.white;
 	}
 }
+
+namespace UnityEngine.UI
+{
+	// A uGUI button. Scene data: its OnClick calls as set in the inspector (an object and a method name).
+	public class Button : Behaviour
+	{
+		public readonly System.Collections.Generic.List<System.Tuple<GameObject, string>> onClick = new System.Collections.Generic.List<System.Tuple<GameObject, string>>();
+		public bool interactable { get; set; } = true;
+
+		// What the event system does when the button is pressed: nothing if a CanvasGroup above it blocks it.
+		public bool Click()
+		{
+			if (!interactable || !isActiveAndEnabled) return false;
+			for (Transform t = transform; t != null; t = t.parent)
+				foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
+					if (!g.interactable || !g.blocksRaycasts) return false;
+			foreach (var call in onClick) call.Item1.SendMessage(call.Item2);
+			return true;
+		}
+	}
+}
