@@ -1955,7 +1955,7 @@ public class LevelManager : MonoBehaviour
                 {
                     bomberNum = Random.Range(1, 3) + Level / 15;
                 }
-                int totalNum = swarmNum + copterNum + chargerNum + swarmNum + swarmHardNum;
+                int totalNum = swarmNum + copterNum + chargerNum + bomberNum;
                 if (Level > 20)
                 {
                     swarmHardNum = (int)(swarmNum * ((Level - 19) / 10f));
