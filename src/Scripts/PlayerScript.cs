@@ -870,7 +870,7 @@ public class PlayerScript : MonoBehaviour {
 					}
 				}
 			}else{
-				if(!Moga_Input.isConnected)
+				if(!Moga_Input.isConnected && !Input.GetKey("t"))
 				{
 					
 					WeaponOn=false;
