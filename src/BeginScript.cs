@@ -10,7 +10,7 @@ public class BeginScript : MonoBehaviour
     public GameObject SoundsHolder;
     GameObject MenuSound;
 	Material save;
-	string rez;
+	string rez = string.Empty;
     public bool NotClickable = false;
     public static int[] achievements;
     public static bool[] syncAchivements;
