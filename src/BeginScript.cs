@@ -69,6 +69,7 @@ public class BeginScript : MonoBehaviour
         }
 
         Time.timeScale = 1;
+        if (PlayerScript.Invertory == null) PlayerScript.Reset();
         if (PlayerPrefs.HasKey("rate"))
         {
             PlayerScript.rate = PlayerPrefs.GetInt("rate");

@@ -21,6 +21,8 @@ public class Host
 	readonly Stopwatch wall = Stopwatch.StartNew();
 	public float FrameTime = 1f / 30f;
 	public bool Realtime;
+	bool paced;
+	double simBase, wallBase;
 
 	public Host(string dataPath, int seed = 1)
 	{
@@ -50,9 +52,16 @@ public class Host
 		{
 			if (t < h.start) continue;
 			bool ending = t >= h.end - 1e-4f;
+			if (h.kind == "aim")
+			{
+				Vector2? target = NearestEnemy();
+				if (target == null && !h.begun) { if (ending) holds.Remove(h); continue; }
+				if (target == null) ending = true;
+				else h.from = h.to = target.Value;
+			}
 			TouchPhase phase = !h.begun ? TouchPhase.Began : ending ? TouchPhase.Ended : TouchPhase.Stationary;
-			Vector2 at = ending ? h.to : h.from;
-			if (h.kind == "touch")
+			Vector2 at = ending ? h.to : h.from + (h.to - h.from) * Mathf.Clamp01((t - h.start) / (h.end - h.start));
+			if (h.kind == "touch" || h.kind == "aim")
 			{
 				touches.Add(new Touch(holds.IndexOf(h), at, phase));
 				UnityEngine.Input.SetMouse(at, phase == TouchPhase.Began, phase == TouchPhase.Ended);
@@ -64,14 +73,16 @@ public class Host
 				Moga_Input.SetAxis("Horizontal", ending ? 0f : h.from.x);
 				Moga_Input.SetAxis("Vertical", ending ? 0f : h.from.y);
 			}
-			h.begun = true;
-			if (ending) holds.Remove(h);
+			h.begun = !ending;
+			if (ending && t >= h.end - 1e-4f) holds.Remove(h);
 		}
 		UnityEngine.Input.SetTouches(touches.ToArray());
 		Engine.Step(FrameTime);
-		if (Realtime)
+		if (!Realtime) paced = false;
+		else if (!paced) { paced = true; simBase = Now; wallBase = wall.Elapsed.TotalSeconds; }
+		else
 		{
-			int ahead = (int)((Now - wall.Elapsed.TotalSeconds) * 1000);
+			int ahead = (int)((Now - simBase - (wall.Elapsed.TotalSeconds - wallBase)) * 1000);
 			if (ahead > 0) Thread.Sleep(ahead);
 		}
 	}
@@ -114,6 +125,27 @@ public class Host
 		return Camera.main.WorldToScreenPoint(world);
 	}
 
+	// The enemy nearest the planet that can be hit, on the screen.
+	static Vector2? NearestEnemy()
+	{
+		GameObject best = null;
+		foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy"))
+		{
+			Collider c = e.GetComponent<Collider>();
+			if (e.transform.parent != null || c == null || !c.enabled) continue;
+			Vector3 s = Camera.main.WorldToScreenPoint(e.transform.position);
+			if (s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height) continue;
+			if (best == null || e.transform.position.magnitude < best.transform.position.magnitude) best = e;
+		}
+		return best == null ? (Vector2?)null : Camera.main.WorldToScreenPoint(best.transform.position);
+	}
+
+	// A finger that follows the enemy nearest the planet for a span, as a player would (no target, no touch).
+	public void Aim(float seconds)
+	{
+		holds.Add(new Hold { kind = "aim", start = Now, end = Now + seconds });
+	}
+
 	// ---- input, held from now for a span of unscaled time ----
 	public void Touch(Vector2 at, float seconds = 0.1f) { Touch(at, at, seconds); }
 	public void Touch(Vector2 from, Vector2 to, float seconds)
@@ -121,7 +153,7 @@ public class Host
 		holds.Add(new Hold { kind = "touch", from = from, to = to, start = Now, end = Now + Math.Max(seconds, FrameTime * 1.5f) });
 	}
 
-	// A tap on a named object; released over another one when releaseOn is given.
+	// A tap on a named object; released over another one when releaseOn is given (the finger slides there).
 	public bool Tap(string name, string releaseOn = null)
 	{
 		Vector2? from = ScreenPoint(name), to = ScreenPoint(releaseOn ?? name);

@@ -13,12 +13,13 @@ scenes: BeginScene, FirstScene, StoryScene, FirstWinScene, WinScene, LoadingScen
         LevelSelectScene, BootScene
 inputs (time in seconds from the start, unscaled; a span is t1-t2):
   tap:Name@t          press and release on the named object (tap:Name>Other@t releases over Other)
-  touch:x,y@t[-t2]    a touch at a screen point (pixels), held until t2
+  touch:x,y@t[-t2]    a touch at a screen point (pixels), held until t2; touch:x,y>x2,y2@t-t2 slides
   key:Name@t[-t2]     a key (Escape, t, ...)
   mouse:x,y@t         move the mouse to a screen point
   click:Name@t        press a uGUI button (the privacy panel's Close, Link and Email)
   moga@t              connect the MOGA pad;  moga:A@t[-t2] holds its button A, B, X or Y
   stick:x,y@t1-t2     the MOGA stick's axes, -1..1
+  aim@t1-t2           a finger that follows the enemy nearest the planet (touch aim and fire)
 options:
   --data DIR    where PlayerPrefs and saved files live (default ~/.config/Defender)
   --level N     LevelManager.Level for the run (after the menu set up the run state)
@@ -86,12 +87,17 @@ options:
 			switch (input.kind)
 			{
 				case "tap": string[] names = input.arg.Split('>'); host.Tap(names[0], names.Length > 1 ? names[1] : null); break;
-				case "touch": host.Touch(new Vector2(Num(xy[0]), Num(xy[1])), span > 0 ? span : 0.1f); break;
+				case "touch":
+					string[] ends = input.arg.Split('>');
+					string[] at = ends[0].Split(','), to = ends[ends.Length - 1].Split(',');
+					host.Touch(new Vector2(Num(at[0]), Num(at[1])), new Vector2(Num(to[0]), Num(to[1])), span > 0 ? span : 0.1f);
+					break;
 				case "key": host.Key(input.arg, span); break;
 				case "mouse": host.Mouse(new Vector2(Num(xy[0]), Num(xy[1]))); break;
 				case "click": host.Click(input.arg); break;
 				case "moga": if (input.arg == "") Moga_Input.isConnected = true; else host.Moga(input.arg, span > 0 ? span : 0.1f); break;
 				case "stick": host.Stick(Num(xy[0]), Num(xy[1]), span); break;
+				case "aim": host.Aim(span > 0 ? span : 1f); break;
 				default: Console.WriteLine("unknown input: " + input.kind); return 2;
 			}
 		}

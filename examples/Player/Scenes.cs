@@ -7,7 +7,8 @@ static partial class Scenes
 	public static void Register()
 	{
 		Engine.RegisterScene("BeginScene", BeginScene);
-		Engine.RegisterScene("FirstScene", () => MainCamera());
+		Engine.RegisterScene("FirstScene", FirstScene);
+		Engine.RegisterScene("FirstWinScene", () => MainCamera());
 		Engine.RegisterPrefab("MogaControllerManager", () => Kit.Prefab("MogaControllerManager", go => go.AddComponent<Moga_ControllerManager>()));
 		Engine.RegisterPrefab("StartUpGameObject", () => Kit.Prefab("StartUpGameObject", go => go.AddComponent<ZenvirixCMS>()));
 	}
