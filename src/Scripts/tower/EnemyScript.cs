@@ -104,7 +104,7 @@ public abstract class EnemyScript : MonoBehaviour {
         {
             angles -= 90;
         }
-        if (angles < Someangle + 45 && angles > Someangle - 45)
+        if (Mathf.Abs(Mathf.DeltaAngle(angles, Someangle)) < 45)
             if (state)
             {
                 if (Colission && destruction)
