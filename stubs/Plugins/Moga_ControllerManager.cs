@@ -6,6 +6,8 @@ public class Moga_ControllerManager : MonoBehaviour
 {
 	public KeyCode p1ButtonA = KeyCode.JoystickButton0;
 	public KeyCode p1ButtonB = KeyCode.JoystickButton1;
+	public KeyCode p1ButtonX = KeyCode.JoystickButton2;
+	public KeyCode p1ButtonY = KeyCode.JoystickButton3;
 	public string p1AxisHorizontal = "Horizontal";
 	public string p1AxisVertical = "Vertical";
 }

@@ -6,6 +6,14 @@ static partial class Scenes
 	// the sounds, the spawning points and paths, and the enemy prefabs LevelManager clones.
 	static void FirstScene() { Battle(); }
 
+	// The tutorial: the battle with the tutorial's pointing hands.
+	static void StoryScene()
+	{
+		Battle();
+		Kit.Obj("TutorialHand", 0, 50, -6).Clip("HandTutorail1", 1f).Clip("HandTutorail42", 1f);
+		Kit.Obj("TutorialHand2", 0, 50, -6).Clip("HandTutorail3", 1f);
+	}
+
 	static LevelManager Battle()
 	{
 		GameObject cam = MainCamera(7f);
@@ -115,7 +123,11 @@ static partial class Scenes
 		level.CoptersHard = Copter<CopterScriptHard>("CopterPrefabHard", parts);
 		level.ProBombers = Bomber<ProBomber>("ProBomberPrefab", parts);
 		level.ProBombersHard = Bomber<ProBomberHard>("ProBomberPrefabHard", parts);
-		Kit.Obj("SuperWeapon").AddComponent<SuperWeapons>();
+		GameObject super = Kit.Obj("SuperWeapon");
+		super.AddComponent<SuperWeapons>();
+		GameObject chain = super.Child("ChainLightning");
+		chain.AddComponent<TrailRenderer>();
+		chain.AddComponent<ChainLightningScript>();
 		return level;
 	}
 

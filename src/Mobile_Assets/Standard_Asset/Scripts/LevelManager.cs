@@ -791,6 +791,9 @@ public class LevelManager : MonoBehaviour
 
     void Update()
     {
+        RaycastHit pauseHit;
+        if (Input.GetMouseButtonDown(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out pauseHit, 30f) && pauseHit.transform.name == "ButtonPause")
+            paused = !paused;
         if (paused)
         {
             pausedMenu.transform.position = Vector3.MoveTowards(pausedMenu.transform.position, new Vector3(0, -0.5f, -4.4f), 1.0f);

@@ -1,0 +1,148 @@
+using UnityEngine;
+using Xunit;
+
+public class SuperWeaponTests
+{
+	// A swarmer of the level's own prefab, put at a point, from where it flies to its path.
+	static EnemyScript Swarmer(float x, float y)
+	{
+		LevelManager manager = Game.Find<LevelManager>("Manager");
+		var swarmer = Object.Instantiate(manager.Swarmers, new Vector3(x, y, 0), Quaternion.identity).GetComponent<EnemyScript>();
+		swarmer.DefPath = manager.paths[0];
+		return swarmer;
+	}
+
+	static Game Battle() { return new Game("FirstScene"); }
+
+	// The turret turned to face an enemy, as the tutorial turns it.
+	static void Face(EnemyScript enemy)
+	{
+		Vector3 p = enemy.transform.position;
+		GameObject.Find("pivot").transform.eulerAngles = new Vector3(0, 0, Mathf.Atan2(p.y, p.x) * Mathf.Rad2Deg - 90f);
+	}
+	static PlayerScript Player { get { return Game.Find<PlayerScript>("pivot"); } }
+
+	[Fact]
+	public void TheBlastHitsTheEnemiesWithin45DegreesOfTheAimAndSpendsEnergy()
+	{
+		using (var game = Battle())
+		{
+			game.Run(0.1f);
+			EnemyScript ahead = Swarmer(-1, 6), aside = Swarmer(1, 6), behind = Swarmer(6, -1);
+			game.Run(0.1f);
+
+			game.Tap("FireImg");
+
+			Assert.Equal("Untagged", ahead.tag);
+			Assert.Equal("Untagged", aside.tag);
+			Assert.Equal(behind.startLife, behind.lifePoints);
+			Assert.Equal(2, BeginScript.achievements[(int)Achievements.KillsBlast]);
+			Assert.InRange(Player.GetMana(), 70f, 90f);
+			Assert.False(PlayerScript.ActiveSupperPower);
+			Assert.False(PlayerScript.DontMove);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	[Fact]
+	public void TheSalvoBringsABackupTurretForItsDurationAndTheMegaHitsEveryEnemy()
+	{
+		using (var game = Battle())
+		{
+			game.Run(0.1f);
+			EnemyScript near = Swarmer(0, 5), far = Swarmer(-5, -2);
+			game.Tap("CloneImg");
+			Transform backup = GameObject.Find("pivot").transform.Find("turet(Clone)");
+			Assert.NotNull(backup);
+			Assert.True(PlayerScript.clone);
+			Assert.True(Game.Find<Renderer>("gun2").enabled);
+			game.Host.Touch(Camera.main.WorldToScreenPoint(new Vector3(0, 5, 0)), 1f);
+			game.Run(1f);
+			Assert.True(backup.GetChild(0).GetComponent<ParticleEmitter>().particleCount > 0);
+			game.Run(PlayerScript.cloneDuration);
+			Assert.False(PlayerScript.clone);
+			Assert.True(backup == null);
+
+			Player.AddMana(100);
+			game.Run(2f);
+			EnemyScript third = Swarmer(4, 4);
+			game.Run(0.1f);
+			float before = third.lifePoints;
+			game.Tap("MegaImg");
+			Assert.Equal(before - PlayerScript.iceDmg * PlayerScript.chargedBlast, third.lifePoints);
+			Assert.Contains("Falsedsdsds0##0", game.Lines("log"));
+			game.Run(2f);
+			Assert.True(BeginScript.achievements[(int)Achievements.KillsMayhem] > 0);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	[Fact]
+	public void AWeaponThatIsNotArmedOrNotAffordableDoesNotFire()
+	{
+		using (var game = new Game("StoryScene"))
+		{
+			game.Run(3f);
+			EnemyScript swarmer = Swarmer(0, 5);
+			game.Run(0.1f);
+			System.Action blast = () =>
+			{
+				GameObject.Find("FireImg").GetComponent<Collider>().enabled = true;
+				Face(swarmer);
+				game.Tap("FireImg");
+			};
+			blast();
+			Assert.Equal(swarmer.startLife, swarmer.lifePoints);
+
+			GameObject.Find("SuperWeapon").SendMessage("ActivateBlast");
+			Player.reduceMana(590f);
+			game.Run(12f);
+			blast();
+			Assert.Equal(swarmer.startLife, swarmer.lifePoints);
+
+			Player.AddMana(600);
+			game.Run(12f);
+			blast();
+			Assert.Equal("Untagged", swarmer.tag);
+		}
+	}
+
+	[Fact]
+	public void TheMogaButtonsFireTheWeaponsWhoseButtonsAreOn()
+	{
+		using (var game = Battle())
+		{
+			game.Run(0.1f);
+			Moga_Input.isConnected = true;
+			GameObject.Find("CloneImg").GetComponent<Collider>().enabled = false;
+			game.Host.Moga("X");
+			game.Run(0.3f);
+			Assert.False(PlayerScript.clone);
+			GameObject.Find("CloneImg").GetComponent<Collider>().enabled = true;
+			game.Host.Moga("X");
+			game.Run(0.3f);
+			Assert.True(PlayerScript.clone);
+		}
+	}
+
+	[Fact]
+	public void ATapOnThePauseButtonStopsTheBattleAndTheNextResumesIt()
+	{
+		using (var game = Battle())
+		{
+			game.Run(0.1f);
+			EnemyScript swarmer = Swarmer(0, 6);
+			game.Tap("ButtonPause");
+			Assert.True(LevelManager.paused);
+			Vector3 held = swarmer.transform.position;
+			game.Run(2f);
+			Assert.Equal(held, swarmer.transform.position);
+			Assert.Equal(new Vector3(0, -0.5f, -4.4f), GameObject.Find("PauseMenu").transform.position);
+
+			game.Tap("ButtonPause");
+			Assert.False(LevelManager.paused);
+			game.Run(0.5f);
+			Assert.True(swarmer.transform.position.y < held.y);
+		}
+	}
+}
