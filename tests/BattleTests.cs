@@ -24,7 +24,7 @@ public class BattleTests
 			game.Host.Aim(200f);
 			game.Until(() => Application.loadedLevelName == "FirstWinScene", 200f, "the results screen");
 
-			Assert.Empty(Engine.Errors);
+			Game.NoErrors();
 			Assert.Equal(new[] { "Level 1", "Wave 1 of 3", "Wave 2 of 3", "Final Wave" },
 				game.Lines("text").Where(l => l.StartsWith("NewWaveText: ")).Select(l => l.Substring(13)));
 			Assert.Contains(game.Lines("prefs"), l => l.StartsWith("achievements = "));
@@ -52,13 +52,13 @@ public class BattleTests
 	[Fact]
 	public void ATouchOrTheJoystickTurnsTheTurretAndItFiresAtItsRate()
 	{
-		using (var game = Battle(1))
+		using (var game = Battle(1, () => PlayerScript.fireRate = 5f))
 		{
 			game.Run(0.1f);
 			game.Host.Touch(Screen(5, 0), 3f);
 			game.Run(3f);
 			Assert.Equal(270f, Pivot.eulerAngles.z, 1);
-			Assert.InRange(Gun.particleCount, 5, 7);
+			Assert.InRange(Gun.particleCount, 4, 6);
 		}
 		using (var game = Battle(1, () => BeginScript.JoyPosition = 1))
 		{
@@ -122,7 +122,7 @@ public class BattleTests
 			Assert.Equal("Untagged", first.tag);
 			game.Run(2.5f);
 			Assert.True(first == null);
-			Assert.Empty(Engine.Errors);
+			Game.NoErrors();
 		}
 	}
 
@@ -221,19 +221,19 @@ public class BattleTests
 			ToGameOverAndTap(game);
 			Assert.Equal("FirstWinScene", Application.loadedLevelName);
 			Assert.True(PlayerScript.Gameover);
-			Assert.Empty(Engine.Errors);
+			Game.NoErrors();
 		}
 		using (var game = Battle(4, () => BeginScript.Survival = 1))
 		{
 			ToGameOverAndTap(game);
 			Assert.Equal("BeginScene", Application.loadedLevelName);
-			Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+			Game.NoErrors();
 			AnimationState back = Camera.main.GetComponent<Animation>()["MovLeft"];
 			Assert.Equal(-1f, back.speed);
 			game.Run(1.5f);
 			Assert.False(BeginScript.Back);
 			Assert.Equal("BeginScene", Application.loadedLevelName);
-			Assert.Empty(Engine.Errors);
+			Game.NoErrors();
 		}
 	}
 
@@ -248,7 +248,7 @@ public class BattleTests
 			Assert.Equal(new[] { "Level 1", "Wave 1", "Wave 2", "Wave 3", "Wave 4" },
 				game.Lines("text").Where(l => l.StartsWith("NewWaveText: ")).Select(l => l.Substring(13)));
 			Assert.Equal(0, PlayerScript.gainedPoints);
-			Assert.Empty(Engine.Errors);
+			Game.NoErrors();
 		}
 	}
 }

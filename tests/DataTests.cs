@@ -13,7 +13,7 @@ public class DataTests
 		Session.Begin();
 		TurretManager manager = new GameObject("boot").AddComponent<TurretManager>();
 
-		Assert.Empty(Engine.Errors);
+		Game.NoErrors();
 		Assert.True(TurretManager.loadedTurrets);
 		Assert.Equal("TurretManager", manager.name);
 		Assert.Equal(3, manager.turrets.Length);

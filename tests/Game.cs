@@ -38,6 +38,8 @@ sealed class Game : IDisposable
 
 	static void Assert(bool ok, string message) { if (!ok) throw new Exception(message); }
 
+	public static void NoErrors() { Assert(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors)); }
+
 	public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
 	public void Dispose() { Engine.Output -= Record; }

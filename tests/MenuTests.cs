@@ -12,7 +12,7 @@ public class MenuTests
 		{
 			game.Run(0.1f);
 
-			Assert.Empty(Engine.Errors);
+			Game.NoErrors();
 			foreach (string line in new[] { "musicOn = 1", "soundOn = 1", "JoyPosition = 0", "achievements = 0|0|0|0|0|0|0|0", "syncAchivements = 0|0|0|0|0|0|0|0" })
 				Assert.Contains(line, game.Lines("prefs"));
 			Assert.Equal(new int[8], BeginScript.achievements);

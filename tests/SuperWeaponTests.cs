@@ -40,7 +40,7 @@ public class SuperWeaponTests
 			Assert.InRange(Player.GetMana(), 70f, 90f);
 			Assert.False(PlayerScript.ActiveSupperPower);
 			Assert.False(PlayerScript.DontMove);
-			Assert.Empty(Engine.Errors);
+			Game.NoErrors();
 		}
 	}
 
@@ -73,7 +73,7 @@ public class SuperWeaponTests
 			Assert.Contains("Falsedsdsds0##0", game.Lines("log"));
 			game.Run(2f);
 			Assert.True(BeginScript.achievements[(int)Achievements.KillsMayhem] > 0);
-			Assert.Empty(Engine.Errors);
+			Game.NoErrors();
 		}
 	}
 

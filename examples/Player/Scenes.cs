@@ -10,6 +10,7 @@ static partial class Scenes
 		Engine.RegisterScene("FirstScene", FirstScene);
 		Engine.RegisterScene("StoryScene", StoryScene);
 		Engine.RegisterScene("FirstWinScene", () => MainCamera());
+		Engine.RegisterScene("LoadingScene", () => MainCamera());
 		Engine.RegisterPrefab("MogaControllerManager", () => Kit.Prefab("MogaControllerManager", go => go.AddComponent<Moga_ControllerManager>()));
 		Engine.RegisterPrefab("StartUpGameObject", () => Kit.Prefab("StartUpGameObject", go => go.AddComponent<ZenvirixCMS>()));
 	}

@@ -111,19 +111,15 @@ namespace UnityEngine
 				if (Runs(mb)) Call(mb, "Update", null, false);
 			ResumeCoroutines(false);
 			RunInvokes();
-			foreach (GameObject go in objects.ToArray())
-			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
-				{
-					if (c is Animation a) a.Advance(Time.deltaTime);
-					else if (c is ParticleEmitter pe) pe.Simulate(Time.deltaTime);
-					else if (c is ParticleSystem ps) ps.Simulate(Time.deltaTime);
-				}
-			}
-			Physics.Triggers();
+			foreach (Animation a in Live<Animation>()) a.Advance(Time.deltaTime);
+			// As in Unity, what was made during Update starts before LateUpdate, and particle collisions
+			// and triggers are delivered after it.
+			RunStarts();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (Runs(mb)) Call(mb, "LateUpdate", null, false);
+			foreach (ParticleEmitter pe in Live<ParticleEmitter>()) pe.Simulate(Time.deltaTime);
+			foreach (ParticleSystem ps in Live<ParticleSystem>()) ps.Simulate(Time.deltaTime);
+			Physics.Triggers();
 			Camera.UpdateVisibility();
 			inEndOfFrame = true;
 			ResumeCoroutines(true);
@@ -139,6 +135,16 @@ namespace UnityEngine
 			}
 			Input.EndFrame();
 			coroutines.RemoveAll(c => c.done);
+		}
+
+		static List<T> Live<T>() where T : Component
+		{
+			var list = new List<T>();
+			foreach (GameObject go in objects)
+				if (!go.destroyed && go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is T t) list.Add(t);
+			return list;
 		}
 
 		static bool Runs(MonoBehaviour mb)
@@ -342,7 +348,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Error(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + mb.GetType().Name + "." + name + "\n" + e.InnerException.StackTrace);
+				Error(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + mb.GetType().Name + "." + name + " on " + mb.name + (mb.started ? "" : " (not started)") + "\n" + e.InnerException.StackTrace);
 			}
 			return true;
 		}

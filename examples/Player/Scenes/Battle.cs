@@ -50,7 +50,9 @@ static partial class Scenes
 		player.projectileEmitter = Kit.Prefab("projectileEmitter", go =>
 		{
 			go.Tagged("Player").AddComponent<MeshRenderer>();
-			go.AddComponent<ParticleEmitter>().collidesWith = 1 << EnemyLayer;
+			ParticleEmitter bullets = go.AddComponent<ParticleEmitter>();
+			bullets.collidesWith = 1 << EnemyLayer;
+			bullets.minEnergy = bullets.maxEnergy = 1f;
 		});
 
 		// The HUD; LevelManager places most of it on the screen.

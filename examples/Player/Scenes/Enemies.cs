@@ -74,6 +74,7 @@ static partial class Scenes
 			ParticleEmitter gun = cannon.AddComponent<ParticleEmitter>();
 			gun.localVelocity = new Vector3(0, -8, 0);
 			gun.collidesWith = 1 << PlayerLayer;
+			gun.minEnergy = gun.maxEnergy = 2f;
 			go.Child("Flash", 0, -0.6f).GetComponent<Renderer>().enabled = false;
 			go.Child("assaultBot");
 			Enemy<T>(go, parts, 0.8f);
