@@ -554,6 +554,7 @@ public class MothershipScriptHard : EnemyScript {
 		
 		stop = false;
 		yield return new WaitForSeconds(0.0001f);
+		firing = false;
 	}
 	
 	public void setLots(int a1, bool b2, MothershipScriptHard d){
