@@ -723,7 +723,7 @@ public abstract class EnemyScript : MonoBehaviour {
                     {
                         if (myTransform.name.Contains("DoplerPrefab"))
                         {
-                            if (myTransform.GetComponent<DoplerScript>().isImage)
+                            if (myTransform.name.Contains("Hard") ? myTransform.GetComponent<DoplerScriptHard>().isImage : myTransform.GetComponent<DoplerScript>().isImage)
                                 lifePoints -= startLife / 3;
                             else
                                 lifePoints -= PlayerScript.iceDmg * PlayerScript.chargedBlast;
