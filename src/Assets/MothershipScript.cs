@@ -946,6 +946,8 @@ public class MothershipScript : EnemyScript {
 	IEnumerator Transformation(){
 
 		Destroyy ();
+		GameObject.Find ("MusicBoss").GetComponent<AudioSource> ().volume = 0;
+		GameObject.Find ("MusicRegular").GetComponent<AudioSource> ().volume = 1;
 		GameObject tempObj = Instantiate (Dirigible);
 		tempObj.transform.position = Vector3.up * 7;
 		tempObj = Instantiate (Dirigible);

@@ -397,6 +397,8 @@ public class MothershipScriptHard : EnemyScript {
 	
 	private IEnumerator Transformation(){
 		Destroyy();
+		GameObject.Find ("MusicBoss").GetComponent<AudioSource> ().volume = 0;
+		GameObject.Find ("MusicRegular").GetComponent<AudioSource> ().volume = 1;
 		GameObject tempObj = (GameObject) Instantiate (DirigibleHard);
 		tempObj.transform.position = Vector3.up*7;
 		tempObj = (GameObject) Instantiate (DirigibleHard);
