@@ -125,6 +125,7 @@ static partial class Scenes
 		level.CoptersHard = Copter<CopterScriptHard>("CopterPrefabHard", parts);
 		level.ProBombers = Bomber<ProBomber>("ProBomberPrefab", parts);
 		level.ProBombersHard = Bomber<ProBomberHard>("ProBomberPrefabHard", parts);
+		Bosses(level, parts);
 		GameObject super = Kit.Obj("SuperWeapon");
 		super.AddComponent<SuperWeapons>();
 		GameObject chain = super.Child("ChainLightning");
