@@ -201,6 +201,27 @@ public class BossTests
 	}
 
 	[Fact]
+	public void ABomberLeftAloneBlowsUpAtTheEndOfItsRun()
+	{
+		using (var game = new Game("FirstScene"))
+		{
+			game.Run(0.1f);
+			var bomber = Object.Instantiate(Game.Find<LevelManager>("Manager").ProBombers).GetComponent<EnemyScript>();
+			var player = Game.Find<PlayerScript>("pivot");
+			game.Run(39f);
+			Assert.NotNull(GameObject.Find("ProBomberPrefab(Clone)"));
+			float life = player.GetLife();
+			game.Run(1.5f);
+
+			Assert.False(bomber.destruction);
+			Assert.InRange(player.GetLife(), life - 13f, life - 10f);
+			game.Run(2.5f);
+			Assert.True(bomber == null);
+			Game.NoErrors();
+		}
+	}
+
+	[Fact]
 	public void SurvivalBringsTheDirigibleOnTheFifthWave()
 	{
 		using (var game = Level(1, survival: true))

@@ -82,10 +82,13 @@ static partial class Scenes
 	}
 
 	// Bombers take hits on their parts: the "Driller" in front and the shield around it (ProBomberDmg each).
+	// Their clip plays on its own: it stops the arrival particles, and at its end a bomber still alive blows up.
 	static GameObject Bomber<T>(string name, EnemyParts parts) where T : EnemyScript
 	{
 		return Kit.Prefab(name, go =>
 		{
+			go.Clip("ProBomberRun", 40f, (1f, "StopParticle"), (40f, "DestroyBomber"));
+			go.GetComponent<Animation>().playAutomatically = true;
 			GameObject bot = go.Child("bomberBot");
 			bot.Child("bomberHead").Child("drill");
 			go.Child("ParticleSystem1").AddComponent<ParticleSystem>();
