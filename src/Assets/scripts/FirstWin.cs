@@ -329,7 +329,7 @@ public class FirstWin : MonoBehaviour {
 						GameObject.Find("CountSound").GetComponent<AudioSource>().Stop();
 					
 					GameObject.Find("TotalPoints").GetComponent<TextMesh>().text =  ( (int)(PlayerScript.gainedPoints + PlayerScript.gainedPoints * PlayerScript.maxmultiplier / 100 + PlayerScript.gainedPoints * (LevelManager.remHealth /100f)/10f) ).ToString("F0");
-					GameObject.Find("TotalEnergy").GetComponent<TextMesh>().text =  ( (int)(PlayerScript.gainedenergyPoints + PlayerScript.gainedenergyPoints * PlayerScript.maxmultiplier / 100 + PlayerScript.gainedenergyPoints * (LevelManager.remHealth /100f)/10f) ).ToString("F0");
+					GameObject.Find("TotalEnergy").GetComponent<TextMesh>().text =  ( (int)(PlayerScript.gainedenergyPoints + PlayerScript.gainedenergyPoints * PlayerScript.maxmultiplier / 200 + PlayerScript.gainedenergyPoints * (LevelManager.remHealth /100f)/20f) ).ToString("F0");
 				} else if(loadNext == false)
 				{
 					loadNext = true;
