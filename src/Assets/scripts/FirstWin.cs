@@ -109,6 +109,7 @@ public class FirstWin : MonoBehaviour {
 		int barrierAddEnergy = (int)(PlayerScript.gainedenergyPoints * (LevelManager.remHealth /100f)/20f);
 		
 		while(multAdd != 0 || barrierAdd != 0 || multAddEnergy != 0 || barrierAddEnergy != 0) {
+			if(clickedFirst) break;
 			int val;
 			if(multAdd > 0) {
 				val = multAdd /10;
