@@ -69,7 +69,7 @@ public class BeginScript : MonoBehaviour
         }
 
         Time.timeScale = 1;
-        if (PlayerScript.Invertory == null) PlayerScript.Reset();
+        if (PlayerScript.Invertory == null) LevelManager.LoadSave();
         if (PlayerPrefs.HasKey("rate"))
         {
             PlayerScript.rate = PlayerPrefs.GetInt("rate");

@@ -25,7 +25,7 @@ public class TutorialTests
 	[Fact]
 	public void TheTutorialTeachesShootingAndTheThreeWeaponsAndEndsInTheLoadingScene()
 	{
-		using (var game = new Game("StoryScene", prepare: () => { PlayerPrefs.SetInt("0Level", 3); PlayerPrefs.SetInt("0Money", 200); }))
+		using (var game = new Game("StoryScene", prepare: () => { PlayerPrefs.SetString("Save1", "Level 3"); PlayerPrefs.SetInt("0Level", 3); PlayerPrefs.SetInt("0Money", 200); }))
 		{
 			game.Host.Realtime = true;
 			Answer(game, "Ten-hut soldier!");

@@ -9,8 +9,10 @@ static partial class Scenes
 		Engine.RegisterScene("BeginScene", BeginScene);
 		Engine.RegisterScene("FirstScene", FirstScene);
 		Engine.RegisterScene("StoryScene", StoryScene);
-		Engine.RegisterScene("FirstWinScene", () => MainCamera());
-		Engine.RegisterScene("LoadingScene", () => MainCamera());
+		Engine.RegisterScene("FirstWinScene", FirstWinScene);
+		Engine.RegisterScene("WinScene", WinScene);
+		Engine.RegisterScene("LoadingScene", LoadingScene);
+		Engine.RegisterScene("NewLoadingScene", LoadingScene);
 		Engine.RegisterPrefab("MogaControllerManager", () => Kit.Prefab("MogaControllerManager", go => go.AddComponent<Moga_ControllerManager>()));
 		Engine.RegisterPrefab("StartUpGameObject", () => Kit.Prefab("StartUpGameObject", go => go.AddComponent<ZenvirixCMS>()));
 	}

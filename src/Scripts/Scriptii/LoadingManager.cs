@@ -1,8 +1,15 @@
 using UnityEngine;
+using System.Collections;
 
-// The loading scene's script. Its loading of nextLevel comes with the results-screens issue; declared only.
+// The loading scenes' script (LoadingScene, NewLoadingScene): it loads the next scene, the battle unless told otherwise.
 public class LoadingManager : MonoBehaviour
 {
 	public static string previousLevel;
-	public static string nextLevel;
+	public static string nextLevel = "FirstScene";
+
+	IEnumerator Start()
+	{
+		yield return null;
+		Application.LoadLevelAsync(nextLevel);
+	}
 }

@@ -761,32 +761,41 @@ public class LevelManager : MonoBehaviour
         {
             PlayerScript.Reset();
             PlayerPrefs.SetInt("Tutorial", 1);
-            PlayerScript.ScatterLevel = PlayerPrefs.GetInt(PlayerScript.loadedSave + "ScaterLevel");
-            PlayerScript.playerDamage = PlayerPrefs.GetInt(PlayerScript.loadedSave + "PlayerDamage");
-            PlayerScript.gunNumber = PlayerPrefs.GetInt(PlayerScript.loadedSave + "NumberofGuns");
-            PlayerScript.fireRate = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "BulletSpeed");
-            PlayerScript.playerSpeed = PlayerPrefs.GetInt(PlayerScript.loadedSave + "PlayerSpeed");
-            PlayerScript.iceDmg = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "IceDmg");
-            PlayerScript.iceDur = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "IceDur");
-            PlayerScript.chargedBlast = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "ChargedBlast");
-            PlayerScript.cloneDmg = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "CloneDmg");
-            PlayerScript.cloneDuration = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "CloneDur");
-            PlayerScript.criticalChance = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "Critical");
-            PlayerScript.stunChance = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "Stun");
-            PlayerScript.MaxHP = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "MaxHP");
-            PlayerScript.MaxMana = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "MaxMana");
+            LoadSave();
             PlayerScript.gainedPoints = 0;
-            PlayerScript.money = 0;
-            PlayerScript.money = PlayerPrefs.GetInt(PlayerScript.loadedSave + "Money");
             PlayerScript.money += 300;
-            PlayerScript.energyPoints = PlayerPrefs.GetInt(PlayerScript.loadedSave + "EnergyPoints") + 50;
-            PlayerScript.scaterPercent = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "ScaterPercente");
-            Level = PlayerPrefs.GetInt(PlayerScript.loadedSave + "Level");
-            PlayerScript.setInvertory(PlayerPrefs.GetString(PlayerScript.loadedSave + "Invertory"));
-            PlayerScript.equipped = PlayerPrefs.GetInt(PlayerScript.loadedSave + "Equipped");
+            PlayerScript.energyPoints += 50;
             PlayerPrefs.Save();
             Application.LoadLevelAsync("LoadingScene");
         }
+    }
+
+    // The player's run state from the save slot Win.Save() writes, or a new run when there is none.
+    public static void LoadSave()
+    {
+        PlayerScript.Reset();
+        if (!PlayerPrefs.HasKey("Save" + (PlayerScript.loadedSave + 1)))
+            return;
+        PlayerScript.ScatterLevel = PlayerPrefs.GetInt(PlayerScript.loadedSave + "ScaterLevel");
+        PlayerScript.playerDamage = PlayerPrefs.GetInt(PlayerScript.loadedSave + "PlayerDamage");
+        PlayerScript.gunNumber = PlayerPrefs.GetInt(PlayerScript.loadedSave + "NumberofGuns");
+        PlayerScript.fireRate = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "BulletSpeed");
+        PlayerScript.playerSpeed = PlayerPrefs.GetInt(PlayerScript.loadedSave + "PlayerSpeed");
+        PlayerScript.iceDmg = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "IceDmg");
+        PlayerScript.iceDur = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "IceDur");
+        PlayerScript.chargedBlast = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "ChargedBlast");
+        PlayerScript.cloneDmg = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "CloneDmg");
+        PlayerScript.cloneDuration = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "CloneDur");
+        PlayerScript.criticalChance = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "Critical");
+        PlayerScript.stunChance = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "Stun");
+        PlayerScript.MaxHP = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "MaxHP");
+        PlayerScript.MaxMana = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "MaxMana");
+        PlayerScript.money = PlayerPrefs.GetInt(PlayerScript.loadedSave + "Money");
+        PlayerScript.energyPoints = PlayerPrefs.GetInt(PlayerScript.loadedSave + "EnergyPoints");
+        PlayerScript.scaterPercent = PlayerPrefs.GetFloat(PlayerScript.loadedSave + "ScaterPercente");
+        Level = PlayerPrefs.GetInt(PlayerScript.loadedSave + "Level");
+        PlayerScript.setInvertory(PlayerPrefs.GetString(PlayerScript.loadedSave + "Invertory"));
+        PlayerScript.equipped = PlayerPrefs.GetInt(PlayerScript.loadedSave + "Equipped");
     }
 
     void Update()
