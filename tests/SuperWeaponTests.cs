@@ -82,6 +82,7 @@ public class SuperWeaponTests
 	{
 		using (var game = new Game("StoryScene"))
 		{
+			GameObject.Find("LaserBeam").SetActive(false);
 			game.Run(3f);
 			EnemyScript swarmer = Swarmer(0, 5);
 			game.Run(0.1f);

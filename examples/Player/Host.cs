@@ -34,14 +34,21 @@ public class Host
 
 	public float Now { get { return Time.realtimeSinceStartup; } }
 
-	// The game starts in its menu. Any other scene is entered the way the game reaches it: BeginScene runs its
-	// first frame (settings, achievements, run state, the music holder and the MOGA manager), then that scene loads.
+	// The game starts in its menu (the boot scene starts on its own). Any other scene is entered the way the game
+	// reaches it: BeginScene runs its first frame (settings, achievements, run state, the music holder and the
+	// MOGA manager), then that scene loads.
 	public void Start(string scene, Action prepare = null)
 	{
+		if (scene == "BeginScene" || scene == "BootScene")
+		{
+			prepare?.Invoke();
+			Engine.LoadScene(scene);
+			return;
+		}
 		Engine.LoadScene("BeginScene");
-		if (scene != "BeginScene") Frame();
+		Frame();
 		prepare?.Invoke();
-		if (scene != "BeginScene") Engine.LoadScene(scene);
+		Engine.LoadScene(scene);
 	}
 
 	public void Frame()

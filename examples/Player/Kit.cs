@@ -14,7 +14,7 @@ static class Kit
 	public static GameObject Child(this GameObject parent, string name, float x = 0, float y = 0, float z = 0)
 	{
 		var go = new GameObject(name);
-		go.transform.parent = parent.transform;
+		go.transform.SetParent(parent.transform, false);
 		go.transform.localPosition = new Vector3(x, y, z);
 		return go;
 	}

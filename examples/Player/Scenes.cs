@@ -13,6 +13,8 @@ static partial class Scenes
 		Engine.RegisterScene("WinScene", WinScene);
 		Engine.RegisterScene("LoadingScene", LoadingScene);
 		Engine.RegisterScene("NewLoadingScene", LoadingScene);
+		Engine.RegisterScene("BootScene", BootScene);
+		Engine.RegisterScene("LevelSelectScene", LevelSelectScene);
 		Engine.RegisterPrefab("MogaControllerManager", () => Kit.Prefab("MogaControllerManager", go => go.AddComponent<Moga_ControllerManager>()));
 		Engine.RegisterPrefab("StartUpGameObject", () => Kit.Prefab("StartUpGameObject", go => go.AddComponent<ZenvirixCMS>()));
 	}

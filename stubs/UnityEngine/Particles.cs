@@ -76,6 +76,9 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public float startSpeed { get; set; } = 5f;
 		public float startLifetime { get; set; } = 5f;
+		/// <summary>Scene data: particles emitted per second while playing.</summary>
+		public float emissionRate { get; set; }
+		float owed;
 		public int particleCount { get { return particles.Count; } }
 
 		public void Play() { isPlaying = true; }
@@ -109,6 +112,12 @@ namespace UnityEngine
 
 		internal void Simulate(float dt)
 		{
+			if (isPlaying && emissionRate > 0f)
+			{
+				owed += emissionRate * dt;
+				Emit((int)owed);
+				owed -= (int)owed;
+			}
 			for (int i = 0; i < particles.Count; i++)
 			{
 				Particle p = particles[i];

@@ -47,10 +47,21 @@ namespace UnityEngine
 			return tmin;
 		}
 
-		internal bool Overlaps(Collider other)
+		internal virtual bool Overlaps(Collider other)
 		{
+			if (other is SphereCollider sphere && !(this is SphereCollider)) return sphere.Overlaps(this);
 			Vector3 a = WorldCenter, b = other.WorldCenter, ea = HalfExtents, eb = other.HalfExtents;
 			return Mathf.Abs(a.x - b.x) <= ea.x + eb.x && Mathf.Abs(a.y - b.y) <= ea.y + eb.y && Mathf.Abs(a.z - b.z) <= ea.z + eb.z;
+		}
+
+		// The point of this (turned, scaled) box nearest to p.
+		internal Vector3 Nearest(Vector3 p)
+		{
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - WorldCenter);
+			Vector3 h = Vector3.Scale(transform.lossyScale, LocalSize) * 0.5f;
+			h = new Vector3(Mathf.Abs(h.x), Mathf.Abs(h.y), Mathf.Abs(h.z));
+			Vector3 clamped = new Vector3(Mathf.Clamp(local.x, -h.x, h.x), Mathf.Clamp(local.y, -h.y, h.y), Mathf.Clamp(local.z, -h.z, h.z));
+			return WorldCenter + transform.rotation * clamped;
 		}
 	}
 
@@ -68,6 +79,12 @@ namespace UnityEngine
 			get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); }
 		}
 		internal override Vector3 HalfExtents { get { float r = WorldRadius; return new Vector3(r, r, r); } }
+		internal override bool Overlaps(Collider other)
+		{
+			Vector3 c = WorldCenter;
+			if (other is SphereCollider s) return (c - s.WorldCenter).magnitude <= WorldRadius + s.WorldRadius;
+			return (other.Nearest(c) - c).magnitude <= WorldRadius;
+		}
 		internal override float Intersect(Vector3 a, Vector3 b)
 		{
 			Vector3 d = b - a, m = a - WorldCenter;

@@ -180,16 +180,7 @@ namespace UnityEngine
 	{
 		Material m_Material;
 		string m_Text = string.Empty;
-		public string text
-		{
-			get { return m_Text; }
-			set
-			{
-				if (m_Text == value) return;
-				m_Text = value ?? string.Empty;
-				if (gameObject.registered) Engine.Write("text", gameObject.name + ": " + m_Text);
-			}
-		}
+		public string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
 		public Material material { get { return m_Material ?? (m_Material = new Material()); } set { m_Material = value; } }
 		public int fontSize { get; set; }
 		public Color color { get; set; } = Color.white;

@@ -12,6 +12,21 @@ static partial class Scenes
 		Battle();
 		Kit.Obj("TutorialHand", 0, 50, -6).Clip("HandTutorail1", 1f).Clip("HandTutorail42", 1f);
 		Kit.Obj("TutorialHand2", 0, 50, -6).Clip("HandTutorail3", 1f);
+		// The training range's extra weapons on the turret: a laser beam (its trigger stretches the beam to what
+		// it touches and hurts it) and homing particles that bend toward the first enemy.
+		Transform pivot = GameObject.Find("pivot").transform;
+		GameObject beam = pivot.gameObject.Child("LaserBeam", 0, 1.2f).Scaled(1, 8);
+		GameObject laser = beam.Child("Laser", 0, 0.5f).Tagged("Laser");
+		laser.AddComponent<BoxCollider>().isTrigger = true;
+		laser.GetComponent<BoxCollider>().size = new Vector3(0.2f, 1f, 1f);
+		laser.AddComponent<LaserScript>();
+		GameObject homing = pivot.gameObject.Child("HomingLauncher");
+		homing.transform.rotation = Quaternion.Euler(-90, 0, 0);
+		ParticleSystem missiles = homing.AddComponent<ParticleSystem>();
+		missiles.emissionRate = 2f;
+		missiles.startLifetime = 4f;
+		missiles.Play();
+		homing.AddComponent<HomingSystem>();
 	}
 
 	static LevelManager Battle()
@@ -86,6 +101,7 @@ static partial class Scenes
 		achievement.Child("AchivmentTExt").AddComponent<TextMesh>();
 		GameObject icons = Kit.Obj("AchIcons", 0, 60);
 		for (int i = 0; i <= 20; i++) icons.Child("AchIcon" + i).AddComponent<MeshFilter>();
+		Kit.Obj("FPS").AddComponent<GUIText>().gameObject.AddComponent<HUDFPS>();
 		GameObject stick = Kit.Obj("Single Joystick");
 		stick.AddComponent<GUITexture>();
 		stick.AddComponent<Joystick>();

@@ -12,13 +12,19 @@ static partial class Scenes
 		cursor.Child("cursorImage");
 		cursor.AddComponent<MogaCursorScript>();
 
+		GameObject background = Kit.Obj("Background", 0, 0, 20);
+		background.AddComponent<GUITexture>();
+		background.AddComponent<bckgCameraScript>();
+
 		GameObject sounds = Kit.Obj("SoundsHolder");
 		foreach (string s in new[] { "MenuSound", "ClickSounds", "LogoLoopSounds", "LogoHitSounds" }) sounds.Child(s).AddComponent<AudioSource>();
 
-		GameObject holderLogo = Kit.Obj("HolderLogo");
+		// The logo drops in (AnimationPlay starts the logo's own clip at its end), then its events play its sounds and glow.
+		GameObject holderLogo = Kit.Obj("HolderLogo").Clip("LogoDrop", 0.5f, (0.5f, "AnimPlay"));
+		holderLogo.GetComponent<Animation>().playAutomatically = true;
+		holderLogo.AddComponent<AnimationPlay>();
 		GameObject logo = holderLogo.Child("Logo", -2, -1);
 		logo.Clip("LogoIntro", 2f, (0.5f, "AnimPlay3"), (1f, "AnimPlay"), (1.5f, "AnimPlay2"));
-		logo.GetComponent<Animation>().playAutomatically = true;
 		logo.AddComponent<AnimationPlay1>();
 		logo.Child("triGlow_0").Clip("logoglowmainanim", 1f);
 		logo.Child("logoParticles").AddComponent<ParticleSystem>();

@@ -15,7 +15,18 @@ static partial class Scenes
 		GameObject grade = Kit.Obj("GradeL", 3, 0, 2).Clip("GradeL", 1f, (0.5f, "PlayPArticle"));
 		grade.AddComponent<GradeScript>();
 		Kit.Obj("Grade2", 3, 0, 2).Clip("GradeL2", 1f);
-		Kit.Obj("GradeGlow", 3, 0, 3).Clip("Grade", 1f);
+		// The glow's clip bursts its particles (EmitParticle's events); the rays behind the grade turn.
+		GameObject glow = Kit.Obj("GradeGlow", 3, 0, 3).Clip("Grade", 1f, (0.2f, "funkcija"), (0.4f, "funkcija1"), (0.6f, "funkcija3"), (0.8f, "funkcija4"));
+		EmitParticle bursts = glow.AddComponent<EmitParticle>();
+		bursts.sistem1 = glow.Child("Burst1").AddComponent<ParticleSystem>();
+		bursts.sistem2 = glow.Child("Burst2").AddComponent<ParticleSystem>();
+		bursts.sistem3 = glow.Child("Burst3").AddComponent<ParticleSystem>();
+		bursts.sistem4 = glow.Child("Burst4").AddComponent<ParticleSystem>();
+		bursts.sistem5 = glow.Child("Sparkles1").AddComponent<ParticleSystem>();
+		bursts.sistem6 = glow.Child("Sparkles2").AddComponent<ParticleSystem>();
+		GameObject rays = Kit.Obj("Rays", 3, 0, 4).Clip("RaysTurn", 4f, (4f, "RotateRays"));
+		rays.GetComponent<Animation>().playAutomatically = true;
+		rays.AddComponent<Rays>();
 		Kit.Obj("Particle System", 3, 0, 1).AddComponent<ParticleSystem>();
 		Kit.Obj("Particle System 2", 3, 0, 1).AddComponent<ParticleSystem>();
 		GameObject rate = Kit.Obj("RateApp", 0, -2, 0).Clip("rateAppAnimation", 0.5f);
@@ -56,6 +67,21 @@ static partial class Scenes
 			inventory.Child("Item" + i, 0, 3 - i).Visible();
 			inventory.Child("Item" + i + "Sel", 0, 3 - i).Visible();
 			inventory.Child("Item" + i + "Equip", 0.5f, 3 - i).Visible();
+		}
+		// The store's packs: a press (a uGUI button) plays what a purchase plays; no purchase happens here.
+		Kit.Obj("MoniHolder", -6, 3, 2).Clip("MoneyShake", 0.5f);
+		foreach (string pack in new[] { "Coins", "Atoms" })
+		{
+			GameObject go = Kit.Obj(pack + "Pack", pack == "Coins" ? -6 : -4, -3, 2);
+			go.Child("Number").Texture("texts/number" + pack);
+			InAppBuy buy = go.AddComponent<InAppBuy>();
+			buy.coins = Kit.Prefab("coin", c => c.Visible());
+			buy.atoms = Kit.Prefab("atom", c => c.Visible());
+			buy.Discharge = go.Child("Discharge").AddComponent<ParticleSystem>().gameObject;
+			buy.Discharge1 = go.Child("Discharge1").AddComponent<ParticleSystem>().gameObject;
+			buy.Discharge2 = go.Child("Discharge2").AddComponent<ParticleSystem>().gameObject;
+			var button = go.AddComponent<UnityEngine.UI.Button>();
+			foreach (string call in new[] { "Coins", "Partikli", "Partikli1", "Partikli2" }) button.onClick.Add(System.Tuple.Create(go, call));
 		}
 		cam.AddComponent<Win>().Maton = new Material { name = "achievementOn" };
 	}

@@ -1,8 +1,13 @@
 using System;
 using UnityEngine;
 
-// Holds the current date once it is known (year 1 until then). How it learns the date comes with the boot-scene issue; declared only.
+// Holds the current date once it is known (year 1 until then): the device's clock, read when the scene starts.
 public class TimeManager : MonoBehaviour
 {
 	public static DateTime currentDate;
+
+	void Start()
+	{
+		currentDate = DateTime.Now;
+	}
 }
