@@ -42,6 +42,14 @@ namespace UnityEngine
 		public static void Write(string kind, string text) { Output?.Invoke(kind, text); }
 		internal static void Error(string text) { Errors.Add(text); Write("error", text); }
 
+		// A text set on a TextMesh or a UI Text: reported when it changes.
+		internal static string ShownText(GameObject go, string old, string value)
+		{
+			value = value ?? string.Empty;
+			if (value != old && go.registered) Write("text", go.name + ": " + value.Replace("\n", "\\n"));
+			return value;
+		}
+
 		// ---- host API ----
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 		public static void RegisterPrefab(string name, Func<GameObject> build) { prefabs[name] = build; }

@@ -165,12 +165,7 @@ namespace UnityEngine
 		public string text
 		{
 			get { return m_Text; }
-			set
-			{
-				if (m_Text == value) return;
-				m_Text = value ?? string.Empty;
-				if (gameObject.registered) Engine.Write("text", gameObject.name + ": " + m_Text.Replace("\n", "\\n"));
-			}
+			set { m_Text = Engine.ShownText(gameObject, m_Text, value); }
 		}
 		public Font font { get; set; }
 		public Color color { get; set; } = Color.white;
@@ -210,12 +205,7 @@ namespace UnityEngine.UI
 		public string text
 		{
 			get { return m_Text; }
-			set
-			{
-				if (m_Text == value) return;
-				m_Text = value ?? string.Empty;
-				if (gameObject.registered) Engine.Write("text", gameObject.name + ": " + m_Text.Replace("\n", "\\n"));
-			}
+			set { m_Text = Engine.ShownText(gameObject, m_Text, value); }
 		}
 		public bool supportRichText { get; set; }
 		public Font font { get; set; }
