@@ -27,14 +27,13 @@ namespace UnityEngine
 		public float time { get; set; }
 		public float speed { get; set; } = 1f;
 		public int layer { get; set; }
-		public float weight { get; set; } = 1f;
 		public bool enabled { get; set; }
 		public WrapMode wrapMode { get; set; } = WrapMode.Default;
 		public float normalizedTime { get { return length > 0 ? time / length : 0f; } set { time = value * length; } }
 		public void AddEvent(float time, string functionName) { events.Add(new AnimationEvent(time, functionName)); }
 		internal AnimationState Copy()
 		{
-			var s = new AnimationState(name, length) { time = time, speed = speed, layer = layer, weight = weight, enabled = enabled, wrapMode = wrapMode };
+			var s = new AnimationState(name, length) { time = time, speed = speed, layer = layer, enabled = enabled, wrapMode = wrapMode };
 			s.events.AddRange(events);
 			return s;
 		}
@@ -62,7 +61,6 @@ namespace UnityEngine
 		public bool IsPlaying(string name) { AnimationState s = states.FirstOrDefault(x => x.name == name); return s != null && s.enabled; }
 
 		public bool Play() { return states.Count > 0 && Play(states[0].name); }
-		public bool Play(PlayMode mode) { return states.Count > 0 && Play(states[0].name, mode); }
 		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
 		public bool Play(string name, PlayMode mode)
 		{
@@ -77,7 +75,6 @@ namespace UnityEngine
 		public void Stop(string name) { AnimationState s = states.FirstOrDefault(x => x.name == name); if (s != null) Stop(s); }
 		static void Stop(AnimationState s) { s.enabled = false; s.time = 0f; }
 		public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
-		public void Rewind(string name) { this[name].time = 0f; }
 		public void Sample() { }
 		public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
 

@@ -116,7 +116,7 @@ namespace UnityEngine
 			Time.Advance(dt);
 			RunStarts();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (Runs(mb)) Call(mb, "Update", null, false);
+				if (Runs(mb)) Call(mb, "Update", null);
 			ResumeCoroutines(false);
 			RunInvokes();
 			foreach (Animation a in Live<Animation>()) a.Advance(Time.deltaTime);
@@ -124,7 +124,7 @@ namespace UnityEngine
 			// and triggers are delivered after it.
 			RunStarts();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (Runs(mb)) Call(mb, "LateUpdate", null, false);
+				if (Runs(mb)) Call(mb, "LateUpdate", null);
 			foreach (ParticleEmitter pe in Live<ParticleEmitter>()) pe.Simulate(Time.deltaTime);
 			foreach (ParticleSystem ps in Live<ParticleSystem>()) ps.Simulate(Time.deltaTime);
 			Physics.Triggers();
@@ -215,9 +215,9 @@ namespace UnityEngine
 		{
 			if (mb.awoken) return;
 			mb.awoken = true;
-			Call(mb, "Awake", null, false);
+			Call(mb, "Awake", null);
 			if (mb.destroyed || !mb.enabledRaw) return;
-			Call(mb, "OnEnable", null, false);
+			Call(mb, "OnEnable", null);
 			QueueStart(mb);
 		}
 
@@ -240,7 +240,7 @@ namespace UnityEngine
 					if (mb.destroyed || mb.started) continue;
 					if (!mb.enabledRaw || !mb.gameObject.activeInHierarchy) continue;
 					mb.started = true;
-					Call(mb, "Start", null, false);
+					Call(mb, "Start", null);
 				}
 			}
 		}
@@ -254,12 +254,12 @@ namespace UnityEngine
 				if (active)
 				{
 					if (!mb.awoken) { if (loading) deferredAwake.Add(mb); else Awake(mb); }
-					else if (mb.enabledRaw) { Call(mb, "OnEnable", null, false); QueueStart(mb); }
+					else if (mb.enabledRaw) { Call(mb, "OnEnable", null); QueueStart(mb); }
 				}
 				else if (mb.awoken)
 				{
 					StopCoroutines(mb, c => true);
-					if (mb.enabledRaw) Call(mb, "OnDisable", null, false);
+					if (mb.enabledRaw) Call(mb, "OnDisable", null);
 				}
 			}
 		}
@@ -267,8 +267,8 @@ namespace UnityEngine
 		internal static void EnabledChanged(MonoBehaviour mb)
 		{
 			if (!mb.awoken || !mb.gameObject.activeInHierarchy || !mb.gameObject.registered) return;
-			if (mb.enabledRaw) { Call(mb, "OnEnable", null, false); QueueStart(mb); }
-			else Call(mb, "OnDisable", null, false);
+			if (mb.enabledRaw) { Call(mb, "OnEnable", null); QueueStart(mb); }
+			else Call(mb, "OnDisable", null);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float t)
@@ -319,7 +319,7 @@ namespace UnityEngine
 			if (c.destroyed) return;
 			if (c is MonoBehaviour mb)
 			{
-				if (mb.awoken && mb.gameObject.registered) Call(mb, "OnDestroy", null, false);
+				if (mb.awoken && mb.gameObject.registered) Call(mb, "OnDestroy", null);
 				StopCoroutines(mb, co => true);
 				CancelInvokes(mb, null);
 				behaviours.Remove(mb);
@@ -343,7 +343,7 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static bool Call(MonoBehaviour mb, string name, object value, bool message)
+		internal static bool Call(MonoBehaviour mb, string name, object value)
 		{
 			MethodInfo[] ms = Methods(mb.GetType(), name);
 			if (ms.Length == 0) return false;
@@ -475,11 +475,6 @@ namespace UnityEngine
 				if (e.owner == (object)mb && (name == null || e.name == name)) e.cancelled = true;
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			return invokes.Any(e => !e.cancelled && e.owner == (object)mb && e.name == name);
-		}
-
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry e in invokes.ToArray())
@@ -487,7 +482,7 @@ namespace UnityEngine
 				if (e.cancelled || e.owner.destroyed || Time.time < e.at) continue;
 				if (e.rate >= 0f) e.at += Math.Max(e.rate, 0.0001f);
 				else e.cancelled = true;
-				Call(e.owner, e.name, null, false);
+				Call(e.owner, e.name, null);
 			}
 			invokes.RemoveAll(e => e.cancelled || e.owner.destroyed);
 		}

@@ -117,7 +117,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed)
-					received |= Engine.Call(mb, methodName, value, true);
+					received |= Engine.Call(mb, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Engine.Error("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
@@ -129,23 +129,10 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
-			{
-				string[] parts = name.Trim('/').Split('/');
-				foreach (GameObject root in Engine.SceneObjects())
-				{
-					if (root.transform.parent != null || root.name != parts[0] || !root.activeInHierarchy) continue;
-					Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
-					if (parts.Length == 1) return root;
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
 			foreach (GameObject go in Engine.SceneObjects())
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in Engine.SceneObjects())

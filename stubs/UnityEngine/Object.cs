@@ -9,15 +9,12 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
 
-	public enum HideFlags { None = 0 }
-
 	public class Object
 	{
 		string m_Name = string.Empty;
 		internal bool destroyed;
 
 		public virtual string name { get { return m_Name; } set { m_Name = value ?? string.Empty; } }
-		public HideFlags hideFlags { get; set; }
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -33,7 +30,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!(obj is null) && !obj.destroyed) Engine.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!(obj is null) && !obj.destroyed) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -105,8 +101,7 @@ namespace UnityEngine
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
-			if (script) ((Behaviour)to).enabledRaw = ((Behaviour)from).enabledRaw;
-			else if (from is Behaviour b) ((Behaviour)to).enabledRaw = b.enabledRaw;
+			if (from is Behaviour b) ((Behaviour)to).enabledRaw = b.enabledRaw;
 			to.OnCloned(from);
 		}
 

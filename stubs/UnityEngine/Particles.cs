@@ -25,7 +25,6 @@ namespace UnityEngine
 		public int collidesWith = ~0;
 		public int particleCount { get { return flying.Count; } }
 
-		public void Emit() { Emit(1); }
 		public void Emit(int count)
 		{
 			for (int i = 0; i < count; i++)
@@ -36,19 +35,19 @@ namespace UnityEngine
 					energy = Random.Range(minEnergy, maxEnergy)
 				});
 		}
-		public void ClearParticles() { flying.Clear(); }
 
 		internal override void OnCloned(Component original) { flying = new List<Flying>(); }
 
 		internal void Simulate(float dt)
 		{
 			if (flying.Count == 0 || dt <= 0f) return;
+			Collider[] colliders = Physics.Snapshot();
 			for (int i = 0; i < flying.Count; i++)
 			{
 				Flying p = flying[i];
 				p.energy -= dt;
 				Vector3 next = p.position + p.velocity * dt;
-				Collider hit = p.energy > 0 ? Physics.FirstAlong(p.position, next, collidesWith) : null;
+				Collider hit = p.energy > 0 ? Physics.FirstAlong(colliders, p.position, next, collidesWith) : null;
 				if (p.energy <= 0 || hit != null)
 				{
 					flying.RemoveAt(i--);
@@ -83,8 +82,6 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void Clear() { particles.Clear(); }
 		public void Emit(int count)
 		{
 			for (int i = 0; i < count; i++)

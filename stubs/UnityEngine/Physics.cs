@@ -113,22 +113,25 @@ namespace UnityEngine
 						if (c is Collider col && col.enabled) yield return col;
 		}
 
-		static Collider Nearest(Vector3 a, Vector3 b, int layerMask, bool triggers, out float best)
+		// The colliders there are now, for one emitter's particles in a frame.
+		internal static Collider[] Snapshot() { return Colliders().ToArray(); }
+
+		static Collider Nearest(IEnumerable<Collider> colliders, Vector3 a, Vector3 b, int layerMask, bool triggers, out float best)
 		{
 			Collider found = null;
 			best = 2f;
-			foreach (Collider c in Colliders())
+			foreach (Collider c in colliders)
 			{
-				if ((!triggers && c.isTrigger) || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if (!c.Live || (!triggers && c.isTrigger) || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				float t = c.Intersect(a, b);
 				if (t >= 0f && t < best) { best = t; found = c; }
 			}
 			return found;
 		}
 
-		internal static Collider FirstAlong(Vector3 a, Vector3 b, int layerMask)
+		internal static Collider FirstAlong(Collider[] colliders, Vector3 a, Vector3 b, int layerMask)
 		{
-			return Nearest(a, b, layerMask, false, out float t);
+			return Nearest(colliders, a, b, layerMask, false, out float t);
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -138,7 +141,7 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			Vector3 end = origin + direction.normalized * maxDistance;
-			Collider c = Nearest(origin, end, ~0, true, out float t);
+			Collider c = Nearest(Colliders(), origin, end, ~0, true, out float t);
 			hitInfo = new RaycastHit();
 			if (c == null) return false;
 			hitInfo.collider = c;
@@ -172,20 +175,13 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object { }
-
 	public class AudioSource : Behaviour
 	{
 		float m_Volume = 1f;
-		public AudioClip clip { get; set; }
 		public bool isPlaying { get; private set; }
-		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public float pitch { get; set; } = 1f;
 		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
 		public void Play() { Set(true); }
 		public void Stop() { Set(false); }
-		public void Pause() { Set(false); }
 		void Set(bool playing)
 		{
 			if (isPlaying != playing && gameObject.registered) Engine.Write("audio", gameObject.name + (playing ? " plays" : " stops"));

@@ -18,8 +18,6 @@ namespace UnityEngine
 
 	public class Mesh : Object { }
 
-	public class Shader : Object { }
-
 	public class Material : Object
 	{
 		public Material() { }
@@ -37,7 +35,6 @@ namespace UnityEngine
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 		public Vector2 mainTextureOffset { get; set; }
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; }
-		public Color GetColor(string property) { return color; }
 	}
 
 	public class Renderer : Component
@@ -64,7 +61,6 @@ namespace UnityEngine
 			}
 			set { m_Material = value; instanced = true; }
 		}
-		public bool isVisible { get { return wasVisible; } }
 		internal override void OnCloned(Component original) { instanced = false; wasVisible = false; }
 	}
 
@@ -79,7 +75,6 @@ namespace UnityEngine
 	{
 		Mesh m_Mesh;
 		public Mesh mesh { get { return m_Mesh ?? (m_Mesh = new Mesh { name = gameObject.name }); } set { m_Mesh = value; } }
-		public Mesh sharedMesh { get { return mesh; } set { m_Mesh = value; } }
 	}
 
 	public class Camera : Behaviour
@@ -89,7 +84,6 @@ namespace UnityEngine
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
-		public float depth;
 		public float aspect { get { return m_Aspect > 0 ? m_Aspect : (float)Screen.width / Screen.height; } set { m_Aspect = value; } }
 
 		public static Camera main
@@ -150,10 +144,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Font : Object
-	{
-		public Material material { get; set; }
-	}
+	public class Font : Object { }
 
 	public class GUISkin : Object { }
 
@@ -167,8 +158,6 @@ namespace UnityEngine
 			get { return m_Text; }
 			set { m_Text = Engine.ShownText(gameObject, m_Text, value); }
 		}
-		public Font font { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 
 	public class GUIText : Behaviour
@@ -178,7 +167,6 @@ namespace UnityEngine
 		public string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
 		public Material material { get { return m_Material ?? (m_Material = new Material()); } set { m_Material = value; } }
 		public int fontSize { get; set; }
-		public Color color { get; set; } = Color.white;
 		internal override void OnCloned(Component original) { m_Material = null; }
 	}
 
@@ -186,7 +174,6 @@ namespace UnityEngine
 	{
 		public Texture texture { get; set; }
 		public Rect pixelInset { get; set; }
-		public Color color { get; set; } = Color.gray;
 	}
 
 	public class CanvasGroup : Behaviour
@@ -208,8 +195,6 @@ namespace UnityEngine.UI
 			set { m_Text = Engine.ShownText(gameObject, m_Text, value); }
 		}
 		public bool supportRichText { get; set; }
-		public Font font { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 }
 

@@ -14,12 +14,10 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static int frameCount { get { return Engine.frame; } }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 
 		internal static void Advance(float dt)
 		{
@@ -27,12 +25,11 @@ namespace UnityEngine
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 		}
 		internal static void Reset()
 		{
-			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0f;
 			timeScale = 1f;
 		}
 	}
@@ -41,10 +38,7 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 1280;
 		public static int height { get; set; } = 720;
-		public static float dpi { get { return 160f; } }
 	}
-
-	public enum RuntimePlatform { Android = 11, LinuxPlayer = 13 }
 
 	public static class Application
 	{
@@ -59,9 +53,6 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestScene(name); }
 		public static string persistentDataPath { get { return persistentDataPathValue; } }
 		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isPlaying { get { return true; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static void OpenURL(string url) { Engine.Write("url", url); }
 		public static void Quit()
@@ -74,7 +65,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
@@ -89,16 +79,12 @@ namespace UnityEngine
 		}
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
-		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+		None = 0, Escape = 27,
 		JoystickButton0 = 330, JoystickButton1 = 331, JoystickButton2 = 332, JoystickButton3 = 333
 	}
 
@@ -111,17 +97,12 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButtonDown(int button) { return down[button]; }
-		public static bool GetMouseButton(int button) { return held[button]; }
 		public static bool GetMouseButtonUp(int button) { return up[button]; }
 		public static bool GetKey(string name) { return keysHeld.Contains(name.ToLowerInvariant()); }
-		public static bool GetKeyDown(string name) { return keysDown.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyUp(string name) { return keysUp.Contains(name.ToLowerInvariant()); }
-		public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
-		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
 		public static bool GetKeyUp(KeyCode key) { return GetKeyUp(Name(key)); }
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static bool multiTouchEnabled { get; set; }
 
 		static string Name(KeyCode key) { return key.ToString().ToLowerInvariant(); }
@@ -217,7 +198,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); Save(); }
 		public static void DeleteAll()
 		{
 			values.Clear();
@@ -230,7 +210,6 @@ namespace UnityEngine
 	{
 		public TextAsset(string text) { this.text = text; }
 		public string text { get; private set; }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 		public override string ToString() { return text; }
 	}
 
@@ -273,7 +252,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Write("log", message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Engine.Write("log", "warning: " + message); }
 		public static void LogError(object message) { Engine.Error(message == null ? "Null" : message.ToString()); }
 	}
 
@@ -298,10 +276,8 @@ namespace UnityEngine
 		}
 		public string url { get; private set; }
 		public string text { get; private set; } = string.Empty;
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public void Dispose() { }
 	}
 
@@ -311,7 +287,6 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { throw new Exception("No Android runtime: " + className); }
 		protected AndroidJavaObject() { }
 		public void Call(string methodName, params object[] args) { throw new Exception("No Android runtime"); }
-		public T Call<T>(string methodName, params object[] args) { throw new Exception("No Android runtime"); }
 		public T GetStatic<T>(string fieldName) { throw new Exception("No Android runtime"); }
 		public void Dispose() { }
 	}
