@@ -48,16 +48,6 @@ static partial class Scenes
 		boss.Chargerennemy = hard ? parts.chargerHard : parts.charger;
 	}
 
-	static GameObject EnemyCannon(GameObject boss, string name, float x, float y)
-	{
-		GameObject cannon = boss.Child(name, x, y).Tagged("Enemy");
-		ParticleEmitter gun = cannon.AddComponent<ParticleEmitter>();
-		gun.localVelocity = new Vector3(0, -8, 0);
-		gun.collidesWith = 1 << PlayerLayer;
-		gun.minEnergy = gun.maxEnergy = 2f;
-		return cannon;
-	}
-
 	// The Dirigible teleports around the planet, spawns helpers from its spawn glow and fires chargers.
 	static GameObject Dirigible<T>(string name, BossParts parts, bool hard) where T : EnemyScript
 	{

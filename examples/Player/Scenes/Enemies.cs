@@ -65,16 +65,23 @@ static partial class Scenes
 		});
 	}
 
+	// An enemy's gun: its bullets are tagged "Enemy" and hit the planet.
+	static GameObject EnemyCannon(GameObject enemy, string name, float x, float y)
+	{
+		GameObject cannon = enemy.Child(name, x, y).Tagged("Enemy");
+		ParticleEmitter gun = cannon.AddComponent<ParticleEmitter>();
+		gun.localVelocity = new Vector3(0, -8, 0);
+		gun.collidesWith = 1 << PlayerLayer;
+		gun.minEnergy = gun.maxEnergy = 2f;
+		return cannon;
+	}
+
 	// Copters fire bursts from their Cannon at the planet: the Cannon's bullets are tagged "Enemy".
 	static GameObject Copter<T>(string name, EnemyParts parts) where T : EnemyScript
 	{
 		return Kit.Prefab(name, go =>
 		{
-			GameObject cannon = go.Child("Cannon", 0, -0.6f).Tagged("Enemy");
-			ParticleEmitter gun = cannon.AddComponent<ParticleEmitter>();
-			gun.localVelocity = new Vector3(0, -8, 0);
-			gun.collidesWith = 1 << PlayerLayer;
-			gun.minEnergy = gun.maxEnergy = 2f;
+			EnemyCannon(go, "Cannon", 0, -0.6f);
 			go.Child("Flash", 0, -0.6f).GetComponent<Renderer>().enabled = false;
 			go.Child("assaultBot");
 			Enemy<T>(go, parts, 0.8f);
