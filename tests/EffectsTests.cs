@@ -52,14 +52,6 @@ public class EffectsTests
 		}
 	}
 
-	static EnemyScript Swarmer(float x, float y)
-	{
-		LevelManager manager = Game.Find<LevelManager>("Manager");
-		var swarmer = Object.Instantiate(manager.Swarmers, new Vector3(x, y, 0), Quaternion.identity).GetComponent<EnemyScript>();
-		swarmer.DefPath = manager.paths[0];
-		return swarmer;
-	}
-
 	[Fact]
 	public void TheLaserStretchesToWhatItTouchesHurtsItAndComesBackToItsLength()
 	{
@@ -89,7 +81,7 @@ public class EffectsTests
 		using (var game = new Game("FirstScene"))
 		{
 			game.Run(0.1f);
-			EnemyScript[] enemies = Enumerable.Range(0, 7).Select(i => Swarmer(-6 + 2 * i, 4)).ToArray();
+			EnemyScript[] enemies = Enumerable.Range(0, 7).Select(i => Game.Swarmer(-6 + 2 * i, 4)).ToArray();
 			game.Run(0.1f);
 			GameObject.Find("ChainLightning").SendMessage("FireChain");
 			game.Run(3f);
@@ -106,7 +98,7 @@ public class EffectsTests
 		using (var game = new Game("StoryScene"))
 		{
 			game.Run(1f);
-			EnemyScript swarmer = Swarmer(8, 3);
+			EnemyScript swarmer = Game.Swarmer(8, 3);
 			game.Run(0.5f);
 			var particles = new ParticleSystem.Particle[10];
 			int n = Game.Find<ParticleSystem>("HomingLauncher").GetParticles(particles);

@@ -38,6 +38,15 @@ sealed class Game : IDisposable
 
 	static void Assert(bool ok, string message) { if (!ok) throw new Exception(message); }
 
+	// A swarmer of the level's own prefab, put at a point, from where it flies to its path.
+	public static EnemyScript Swarmer(float x, float y)
+	{
+		LevelManager manager = Find<LevelManager>("Manager");
+		var swarmer = UnityEngine.Object.Instantiate(manager.Swarmers, new Vector3(x, y, 0), Quaternion.identity).GetComponent<EnemyScript>();
+		swarmer.DefPath = manager.paths[0];
+		return swarmer;
+	}
+
 	public static void NoErrors() { Assert(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors)); }
 
 	public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }

@@ -3,15 +3,6 @@ using Xunit;
 
 public class SuperWeaponTests
 {
-	// A swarmer of the level's own prefab, put at a point, from where it flies to its path.
-	static EnemyScript Swarmer(float x, float y)
-	{
-		LevelManager manager = Game.Find<LevelManager>("Manager");
-		var swarmer = Object.Instantiate(manager.Swarmers, new Vector3(x, y, 0), Quaternion.identity).GetComponent<EnemyScript>();
-		swarmer.DefPath = manager.paths[0];
-		return swarmer;
-	}
-
 	static Game Battle() { return new Game("FirstScene"); }
 
 	// The turret turned to face an enemy, as the tutorial turns it.
@@ -28,7 +19,7 @@ public class SuperWeaponTests
 		using (var game = Battle())
 		{
 			game.Run(0.1f);
-			EnemyScript ahead = Swarmer(-1, 6), aside = Swarmer(1, 6), behind = Swarmer(6, -1);
+			EnemyScript ahead = Game.Swarmer(-1, 6), aside = Game.Swarmer(1, 6), behind = Game.Swarmer(6, -1);
 			game.Run(0.1f);
 
 			game.Tap("FireImg");
@@ -50,7 +41,7 @@ public class SuperWeaponTests
 		using (var game = Battle())
 		{
 			game.Run(0.1f);
-			EnemyScript near = Swarmer(0, 5), far = Swarmer(-5, -2);
+			EnemyScript near = Game.Swarmer(0, 5), far = Game.Swarmer(-5, -2);
 			game.Tap("CloneImg");
 			Transform backup = GameObject.Find("pivot").transform.Find("turet(Clone)");
 			Assert.NotNull(backup);
@@ -65,7 +56,7 @@ public class SuperWeaponTests
 
 			Player.AddMana(100);
 			game.Run(2f);
-			EnemyScript third = Swarmer(4, 4);
+			EnemyScript third = Game.Swarmer(4, 4);
 			game.Run(0.1f);
 			float before = third.lifePoints;
 			game.Tap("MegaImg");
@@ -84,7 +75,7 @@ public class SuperWeaponTests
 		{
 			GameObject.Find("LaserBeam").SetActive(false);
 			game.Run(3f);
-			EnemyScript swarmer = Swarmer(0, 5);
+			EnemyScript swarmer = Game.Swarmer(0, 5);
 			game.Run(0.1f);
 			System.Action blast = () =>
 			{
@@ -132,7 +123,7 @@ public class SuperWeaponTests
 		using (var game = Battle())
 		{
 			game.Run(0.1f);
-			EnemyScript swarmer = Swarmer(0, 6);
+			EnemyScript swarmer = Game.Swarmer(0, 6);
 			game.Tap("ButtonPause");
 			Assert.True(LevelManager.paused);
 			Vector3 held = swarmer.transform.position;
