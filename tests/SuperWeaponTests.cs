@@ -118,23 +118,30 @@ public class SuperWeaponTests
 	}
 
 	[Fact]
-	public void ATapOnThePauseButtonStopsTheBattleAndTheNextResumesIt()
+	public void APauseFreezesTheBattleAndTheResumePutsItBack()
 	{
 		using (var game = Battle())
 		{
-			game.Run(0.1f);
+			game.Run(3f);
 			EnemyScript swarmer = Game.Swarmer(0, 6);
+			Vector3 menu = GameObject.Find("PauseMenu").transform.position;
 			game.Tap("ButtonPause");
-			Assert.True(LevelManager.paused);
+			Assert.Equal(0f, Time.timeScale);
 			Vector3 held = swarmer.transform.position;
-			game.Run(2f);
+			int enemies = GameObject.FindGameObjectsWithTag("Enemy").Length;
+			float energy = Player.GetMana();
+			game.Tap("FireImg");
+			game.Run(5f);
 			Assert.Equal(held, swarmer.transform.position);
+			Assert.Equal(enemies, GameObject.FindGameObjectsWithTag("Enemy").Length);
+			Assert.Equal(energy, Player.GetMana());
 			Assert.Equal(new Vector3(0, -0.5f, -4.4f), GameObject.Find("PauseMenu").transform.position);
 
 			game.Tap("ButtonPause");
-			Assert.False(LevelManager.paused);
-			game.Run(0.5f);
+			Assert.Equal(1f, Time.timeScale);
+			game.Run(1.5f);
 			Assert.True(swarmer.transform.position.y < held.y);
+			Assert.Equal(menu, GameObject.Find("PauseMenu").transform.position);
 		}
 	}
 }

@@ -60,6 +60,7 @@ public class LevelManager : MonoBehaviour
     private GameObject TutorialHand2;
     float timescal;
     GameObject pausedMenu;
+    Vector3 pausedMenuStart;
     public GameObject pivot;
     Joystick joystickNov;
     bool cudoneko = true;
@@ -149,6 +150,7 @@ public class LevelManager : MonoBehaviour
         clearStageEnergyBonus = 100+Level*5;
         cudoneko = true;
         pausedMenu = GameObject.Find("PauseMenu");
+        pausedMenuStart = pausedMenu.transform.position;
         Manabar = GameObject.Find("EnergyHolder").transform;
         HPbar = GameObject.Find("HPHolder").transform;
         healttxt = Text.transform.Find("HealthText").gameObject.GetComponent<TextMesh>();
@@ -802,11 +804,16 @@ public class LevelManager : MonoBehaviour
     {
         RaycastHit pauseHit;
         if (Input.GetMouseButtonDown(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out pauseHit, 30f) && pauseHit.transform.name == "ButtonPause")
+        {
             paused = !paused;
+            Time.timeScale = paused ? 0f : 1f;
+        }
         if (paused)
         {
             pausedMenu.transform.position = Vector3.MoveTowards(pausedMenu.transform.position, new Vector3(0, -0.5f, -4.4f), 1.0f);
         }
+        else
+            pausedMenu.transform.position = Vector3.MoveTowards(pausedMenu.transform.position, pausedMenuStart, 1.0f);
         if (plscript.GetLife() <= 0)
         {
             if (!gameoverBool)

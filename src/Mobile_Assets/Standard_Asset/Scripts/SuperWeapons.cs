@@ -27,6 +27,8 @@ public class SuperWeapons : MonoBehaviour
 
 	void Update()
 	{
+		if (LevelManager.paused)
+			return;
 		string button = string.Empty;
 		RaycastHit hit;
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 30f))
