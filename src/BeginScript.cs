@@ -203,7 +203,7 @@ public class BeginScript : MonoBehaviour
     {
         if (!Back)
         {
-            Application.LoadLevelAsync("FirstScene");
+            Application.LoadLevelAsync(Survival == 0 && !PlayerPrefs.HasKey("Tutorial") ? "StoryScene" : "FirstScene");
         }
         Back = false;
     }

@@ -16,7 +16,7 @@ public class BattleTests
 	[Fact]
 	public void ACampaignLevelFromTheMenuRunsItsWavesAndPassesToTheResults()
 	{
-		using (var game = new Game("BeginScene"))
+		using (var game = new Game("BeginScene", prepare: () => PlayerPrefs.SetInt("Tutorial", 1)))
 		{
 			game.Run(0.1f);
 			game.Tap("Campain");

@@ -75,7 +75,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void CampaignAndSurvivalSetTheModeAndLoadTheBattleWhenMovLeftEnds()
+	public void SurvivalSetsTheModeAndLoadsTheBattleWhenMovLeftEnds()
 	{
 		using (var game = new Game("BeginScene", prepare: () => PlayerPrefs.SetString("Save1", "1")))
 		{
@@ -86,11 +86,22 @@ public class MenuTests
 			game.Until(() => Application.loadedLevelName == "FirstScene", 3f, "the battle");
 			Assert.Contains("loaded FirstScene", game.Lines("scene"));
 		}
+	}
+
+	[Fact]
+	public void ANewPlayersCampaignIsTheTutorialAndOnceItIsDoneTheBattle()
+	{
 		using (var game = new Game("BeginScene"))
 		{
 			game.Run(0.1f);
 			game.Tap("Campain");
 			Assert.Equal(0, BeginScript.Survival);
+			game.Until(() => Application.loadedLevelName == "StoryScene", 3f, "the tutorial");
+		}
+		using (var game = new Game("BeginScene", prepare: () => PlayerPrefs.SetInt("Tutorial", 1)))
+		{
+			game.Run(0.1f);
+			game.Tap("Campain");
 			game.Until(() => Application.loadedLevelName == "FirstScene", 3f, "the battle");
 		}
 	}
