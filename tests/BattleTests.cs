@@ -69,7 +69,7 @@ public class BattleTests
 			var joystick = Game.Find<Joystick>("Single Joystick");
 			Assert.True(joystick.GetComponent<GUITexture>().enabled);
 			Assert.Equal(1f, joystick.position.y, 3);
-			Assert.Equal(180f + 90f, Pivot.eulerAngles.z, 1);
+			Assert.Equal(0f, Pivot.eulerAngles.z, 1);
 			Assert.True(Gun.particleCount > 0);
 		}
 	}

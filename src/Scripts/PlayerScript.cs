@@ -865,7 +865,7 @@ public class PlayerScript : MonoBehaviour {
 								if(!DontMove)myTransform.eulerAngles=new Vector3(0f,0f,rotation);
 							}
 						}else{
-							myTransform.eulerAngles=new Vector3(0f,0f,180+angle);
+							myTransform.eulerAngles=new Vector3(0f,0f,angle-90);
 						}
 					}
 				}
