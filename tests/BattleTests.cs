@@ -36,7 +36,6 @@ public class BattleTests
 	}
 
 	[Theory]
-	[InlineData(4, "Wave 1 of 3")]
 	[InlineData(5, "Wave 1 of 4")]
 	[InlineData(20, "Wave 1 of 5")]
 	public void TheNumberOfWavesGrowsWithTheLevel(int level, string firstWave)

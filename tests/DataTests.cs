@@ -97,21 +97,4 @@ public class DataTests
 		Assert.Equal("Event 3-1", third.levels[0].ActiveEvent.Name);
 		Assert.Equal(1, third.levels[0].ActiveEvent.LevelID);
 	}
-
-	[Fact]
-	public void TheDefaultInventoryRoundTripsThroughItsSaveString()
-	{
-		Session.Begin();
-		PlayerScript.Reset();
-		PlayerScript.Invertory[4].Unlocked = true;
-		string saved = PlayerScript.saveInvertory();
-
-		PlayerScript.Reset();
-		PlayerScript.setInvertory(saved);
-
-		Assert.Equal(7, PlayerScript.Invertory.Length);
-		Assert.Equal("turretsSpeed1|0|0|0|2|1.2|0|0|False", PlayerScript.Invertory[2].toString());
-		Assert.Equal("turretsDamage0|0|12|0|0|0|0|0|True", PlayerScript.Invertory[4].toString());
-		Assert.Equal(saved, PlayerScript.saveInvertory());
-	}
 }

@@ -198,6 +198,7 @@ public class ResultsTests
 			game.Run(1.2f);
 			TapScreen(game);
 			Assert.NotEqual(Vector3.forward * -3.399379f, GameObject.Find("Notification").transform.position);
+			Assert.Equal("Unlocked 2/7", Text("UnlockedText"));
 			Assert.Equal("WinScene", Application.loadedLevelName);
 			TapScreen(game);
 			Assert.Contains("loaded LoadingScene", game.Lines("scene"));

@@ -59,11 +59,12 @@ public class SuperWeaponTests
 			EnemyScript third = Game.Swarmer(4, 4);
 			game.Run(0.1f);
 			float before = third.lifePoints;
+			int enemies = GameObject.FindGameObjectsWithTag("Enemy").Length;
 			game.Tap("MegaImg");
 			Assert.Equal(before - PlayerScript.iceDmg * PlayerScript.chargedBlast, third.lifePoints);
-			Assert.Contains("Falsedsdsds0##0", game.Lines("log"));
-			game.Run(2f);
-			Assert.True(BeginScript.achievements[(int)Achievements.KillsMayhem] > 0);
+			Assert.True(third.lifePoints > 0);
+			game.Run(3f);
+			Assert.Equal(enemies, BeginScript.achievements[(int)Achievements.KillsMayhem]);
 			Game.NoErrors();
 		}
 	}

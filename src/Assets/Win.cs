@@ -83,6 +83,7 @@ public partial class Win : MonoBehaviour
 		{
 			NeedToHideNotification = false;
 			GameObject.Find("Notification").transform.Translate(0, 50, 0);
+			UnlockStuff();
 			return;
 		}
 		loading = true;
