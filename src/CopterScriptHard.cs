@@ -35,9 +35,11 @@ public class CopterScriptHard : EnemyScript {
 	
 	private int currentPoint = -1;
 	
+	Material hitMat;
 	public override void AnimateHit(float val)
 	{
-		Material tempMaterial = new Material(originalMat);
+		if (hitMat == null) hitMat = new Material(originalMat);
+		Material tempMaterial = hitMat;
 		if (val != -1f)
 		{
 			float blendVal = (5 - (val * 20f));
@@ -321,7 +323,7 @@ public class CopterScriptHard : EnemyScript {
 			t = ((float)i / (float)n);
 			
 			x1 = Mathf.Pow((1-t),3) * StartX + 3 * Mathf.Pow((1-t),2) * (t) * ControlX + 3*(1-t) * Mathf.Pow(t,2) * ControlX2 + Mathf.Pow(t,3) * EndX;
-			x2= Mathf.Pow((1-t),3) * StartX + 3 * Mathf.Pow((1-t),2) * (t) * ControlX + 3*(1-t) * Mathf.Pow(t,2) * ControlX2 + Mathf.Pow(t,3) * EndX;
+			x2= Mathf.Pow((1-t),3) * StartY + 3 * Mathf.Pow((1-t),2) * (t) * ControlY + 3*(1-t) * Mathf.Pow(t,2) * ControlY2 + Mathf.Pow(t,3) * EndY;
 			
 			if (i > 0) 
 			{

@@ -73,10 +73,12 @@ public class DirigibleScript : EnemyScript {
 		PhazerTeleportSound = GameObject.Find("PhazerTeleportSound");
 		SpawnerFlash.enabled = false;
 	}
+	Material hitMat;
 	public override void AnimateHit(float val)
 	{
 
-		Material tempMaterial = new Material(originalMat);
+		if (hitMat == null) hitMat = new Material(originalMat);
+		Material tempMaterial = hitMat;
 		if (val != -1f)
 		{
 			float blendVal = (5 - (val * 20f));
@@ -324,8 +326,8 @@ public class DirigibleScript : EnemyScript {
 				Angle= 270+Angle;
 			
 			myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(0,0,Angle), 360.0f);
-			StartCoroutine("FireWeapon");
 			stop = true;
+			StartCoroutine("FireWeapon");
 			while(stop){yield return null;} //wait some time to shoot and start all over again
 			blink = true;
 			timee = Time.time;

@@ -30,6 +30,16 @@ public class BossTests
 		return GameObject.Find(name);
 	}
 
+	// The battle's manager with its own waves stopped, for bosses put in by hand.
+	static LevelManager WithoutWaves(Game game)
+	{
+		game.Run(0.1f);
+		LevelManager level = Game.Find<LevelManager>("Manager");
+		level.StopAllCoroutines();
+		level.enabled = false;
+		return level;
+	}
+
 	[Fact]
 	public void TheDirigibleTeleportsSpawnsItsHelpersFiresAndDiesPayingItsPoints()
 	{
@@ -107,10 +117,7 @@ public class BossTests
 	{
 		using (var game = new Game("FirstScene", prepare: () => { LevelManager.Level = 40; PlayerScript.MaxHP = 50000; }))
 		{
-			game.Run(0.1f);
-			LevelManager level = Game.Find<LevelManager>("Manager");
-			level.StopAllCoroutines();
-			level.enabled = false;
+			LevelManager level = WithoutWaves(game);
 			foreach (GameObject prefab in new[] { level.DirigibleHard, level.DoplerHard, level.MothershipHard })
 			{
 				var boss = Object.Instantiate(prefab, Vector3.up * 7, Quaternion.identity).GetComponent<EnemyScript>();
@@ -127,6 +134,25 @@ public class BossTests
 				Object.Destroy(boss.gameObject);
 			}
 			Game.NoErrors();
+		}
+	}
+
+	[Fact]
+	public void AHardDirigibleThatFiresCloseToThePlanetGoesOnTeleporting()
+	{
+		using (var game = new Game("FirstScene", prepare: () => { LevelManager.Level = 40; PlayerScript.MaxHP = 50000; }))
+		{
+			LevelManager level = WithoutWaves(game);
+			GameObject boss = Object.Instantiate(level.DirigibleHard, Vector3.up * 7, Quaternion.identity);
+			Vector3 near = new Vector3(1.5f, 2.2f, 0);
+			float lastMove = 0f;
+			for (float t = 0f; t < 60f; t += game.Host.FrameTime)
+			{
+				boss.transform.position = near;
+				game.Host.Frame();
+				if (boss.transform.position != near) lastMove = t;
+			}
+			Assert.True(lastMove > 40f, "last teleport at " + lastMove);
 		}
 	}
 

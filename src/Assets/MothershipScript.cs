@@ -78,11 +78,14 @@ public class MothershipScript : EnemyScript {
 	int currentPoint = -1;
 	string What = string.Empty;
 	bool firing = true;
+	Material hitMat;
+	Material hitMat2;
 	public override void AnimateHit(float val){
 		if (What == string.Empty)
 			return;
 		if (What== "leftSide1") {
-			Material mt =new Material(originalMat);
+			if (hitMat == null) hitMat = new Material(originalMat);
+			Material mt = hitMat;
 			if(val!=-1){
 				float gg=5-20*val;
 				mt.SetColor("_Color",new Color(gg,gg,gg,1));
@@ -94,7 +97,8 @@ public class MothershipScript : EnemyScript {
 			}
 			return;
 		}else if (What== "rightSide1") {
-			Material mt =new Material(originalMat);
+			if (hitMat == null) hitMat = new Material(originalMat);
+			Material mt = hitMat;
 			if(val!=-1){
 				float gg=5-20*val;
 				mt.SetColor("_Color",new Color(gg,gg,gg,1));
@@ -106,7 +110,8 @@ public class MothershipScript : EnemyScript {
 			}
 			return;
 		}else{
-			Material mt =new Material(originalMat2);
+			if (hitMat2 == null) hitMat2 = new Material(originalMat2);
+			Material mt = hitMat2;
 			if(val!=-1){
 				float gg=5-20*val;
 				mt.SetColor("_Color",new Color(gg,gg,gg,1));
@@ -219,7 +224,7 @@ public class MothershipScript : EnemyScript {
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].speed = -1.0F;
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].time = myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].length;
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].wrapMode = WrapMode.PingPong;
-			myTransform.Find ("BAM1_group").GetComponent<Animation> ().Play ("idle1", PlayMode.StopAll);
+			myTransform.Find ("BAM1_group").GetComponent<Animation> ().Play ("idle1", PlayMode.StopSameLayer);
 		}
 		if (vurnable != "BodyHead") {
 			vurnable = string.Empty;
@@ -660,8 +665,8 @@ public class MothershipScript : EnemyScript {
 		yield return new WaitForSeconds(4);
 
 		while (true) {
-			yield return new WaitForSeconds (Random.Range (2, 3));
-			if (!freezed || !stunned) {
+			yield return new WaitForSeconds (Random.Range (2f, 3f));
+			if (!freezed && !stunned) {
 
 				if (lifePointsR <= 0 && lifePointsL <= 0) {
 					vurnable = "BodyHead";
@@ -1043,7 +1048,7 @@ public class MothershipScript : EnemyScript {
 
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].layer = 2;
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].wrapMode = WrapMode.PingPong;
-			myTransform.Find ("BAM1_group").GetComponent<Animation> ().Play ("idle1", PlayMode.StopAll);
+			myTransform.Find ("BAM1_group").GetComponent<Animation> ().Play ("idle1", PlayMode.StopSameLayer);
 			SteamLeft.Play ();
 		}
 
@@ -1191,7 +1196,7 @@ public class MothershipScript : EnemyScript {
 			myTransform.Find("BAM1_group").GetComponent<Animation>()["idle1"].time=myTransform.Find("BAM1_group").GetComponent<Animation>()["idle1"].length;
 			myTransform.Find("BAM1_group").GetComponent<Animation>()["idle1"].layer=2;
 			myTransform.Find("BAM1_group").GetComponent<Animation>()["idle1"].wrapMode=WrapMode.PingPong;
-			myTransform.Find("BAM1_group").GetComponent<Animation>().Play("idle1",PlayMode.StopAll);
+			myTransform.Find("BAM1_group").GetComponent<Animation>().Play("idle1",PlayMode.StopSameLayer);
 		
 		}
 		vurnable = string.Empty;

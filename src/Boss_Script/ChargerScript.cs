@@ -26,8 +26,10 @@ public class ChargerScript : EnemyScript {
     private float xMov;//how far along/away we are from left to right
 
 	#region custom override functions
+	Material hitMat;
 	public override void AnimateHit(float val) {
-		Material mat = new Material(originalMat);
+		if (hitMat == null) hitMat = new Material(originalMat);
+		Material mat = hitMat;
 		if (val != -1f) {			
 			float newval = 5.0f - 20.0f * val;
 			mat.SetColor ("_Color", new Color (newval, newval, newval, 1f));

@@ -27,8 +27,10 @@ public class CopterScript : EnemyScript {
     Renderer GunFlash;//we disable the gun flash renderer when the copter is not firing, as to save polygons and shader passes
 
     #region custom override functions
+    Material hitMat;
     public override void AnimateHit(float val) {
-        Material mat = new Material(originalMat);
+        if (hitMat == null) hitMat = new Material(originalMat);
+        Material mat = hitMat;
         if (val != -1f)
         {
             float newval = 5.0f - 20.0f * val;

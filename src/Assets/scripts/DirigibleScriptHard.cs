@@ -50,9 +50,11 @@ public class DirigibleScriptHard : EnemyScript
         GunFlash.sharedMaterial = Flash;
     }
 
+    Material hitMat;
     public override void AnimateHit(float val)
     {
-        Material mat = new Material(originalMat);
+        if (hitMat == null) hitMat = new Material(originalMat);
+        Material mat = hitMat;
         if (val != -1f)
         {
             float col = 5f - (20f * val);
@@ -291,8 +293,8 @@ public class DirigibleScriptHard : EnemyScript
                     if (Time.time > timee + 5f)
                         blink = false;
                 }
-                StartCoroutine("FireWeapon");
                 stop = true;
+                StartCoroutine("FireWeapon");
                 while (stop == true)
                     yield return null;
                 blink = true;

@@ -64,9 +64,11 @@ public class DoplerScriptHard : EnemyScript
     private DoplerScriptHard skripta;
 
 
+    Material hitMat;
     public override void AnimateHit(float val)
     {
-        Material mat = new Material(originalMat);
+        if (hitMat == null) hitMat = new Material(originalMat);
+        Material mat = hitMat;
 
         if (val != -1)
         {
@@ -485,7 +487,7 @@ public class DoplerScriptHard : EnemyScript
             Speed = (2.1f + LevelManager.Level / 25f);
 
 
-            if (!stunned || !freezed)
+            if (!stunned && !freezed)
             {
                 GunFlash.enabled = true;
 
@@ -543,6 +545,7 @@ public class DoplerScriptHard : EnemyScript
         if (!Colission)
         {
             Colission = true;
+            StartCoroutine("FireWeapon");
         }
     }
 

@@ -42,8 +42,10 @@ public class SwarmerScript : EnemyScript {
 		Colission = true;
 	}
 
+	Material hitMat;
 	public override void AnimateHit(float val){
-		Material tempMat = new Material(originalMat);
+		if (hitMat == null) hitMat = new Material(originalMat);
+		Material tempMat = hitMat;
 		if (val != -1) {
 			float tempCol = 5f-20*val;
 			tempMat.SetColor("_Color", new Color(tempCol, tempCol, tempCol, 1));

@@ -20,10 +20,14 @@ public class ProBomberHard : EnemyScript
 
 	private ParticleSystem TrailEmmiter2;
 
+	Material hitMat;
+	Material hitMat2;
 	public override void AnimateHit(float val)
 	{
-		Material material = new Material(this.originalMat);
-		Material material2 = new Material(this.mat2);
+		if (hitMat == null) hitMat = new Material(this.originalMat);
+		Material material = hitMat;
+		if (hitMat2 == null) hitMat2 = new Material(this.mat2);
+		Material material2 = hitMat2;
 		if (val != -1f)
 		{
 			float num;

@@ -118,11 +118,14 @@ public class MothershipScriptHard : EnemyScript {
 		vurnable = "BodyHead";
 	}
 	
+	Material hitMat;
+	Material hitMat2;
 	public override void AnimateHit(float val){
 		
 		if (What != string.Empty) {
 			if(What=="leftSide1"){
-				Material matHave = new Material (originalMat);
+				if (hitMat == null) hitMat = new Material(originalMat);
+				Material matHave = hitMat;
 				if(val!=-1){
 					float a = 5-20*val;
 					matHave.SetColor("_Color",new Color(a,a,a,1));
@@ -133,7 +136,8 @@ public class MothershipScriptHard : EnemyScript {
 					myTransform.Find("BAM1_group").Find("leftSide1").Find("bodySideLeft").GetComponent<Renderer>().material = originalMat;
 				}
 			}else if(What=="rightSide1"){
-				Material matHave = new Material (originalMat);
+				if (hitMat == null) hitMat = new Material(originalMat);
+				Material matHave = hitMat;
 				if(val!=-1){
 					float a = 5-20*val;
 					matHave.SetColor("_Color",new Color(a,a,a,1));
@@ -144,7 +148,8 @@ public class MothershipScriptHard : EnemyScript {
 					myTransform.Find("BAM1_group").Find("rightSide1").Find("bodySideRight").GetComponent<Renderer>().material = originalMat;
 				}
 			}else{
-				Material matHave = new Material (originalMat2);
+				if (hitMat2 == null) hitMat2 = new Material(originalMat2);
+				Material matHave = hitMat2;
 				if(val!=-1){
 					float a = 5-20*val;
 					matHave.SetColor("_Color",new Color(a,a,a,1));
@@ -520,8 +525,8 @@ public class MothershipScriptHard : EnemyScript {
 	private IEnumerator MotherShipStuff(){
 		yield return new WaitForSeconds(4);
 		while (true) {
-			yield return new WaitForSeconds(Random.Range (2,3));
-			if(!freezed || !stunned){
+			yield return new WaitForSeconds(Random.Range (2f,3f));
+			if(!freezed && !stunned){
 				if (lifePointsR <= 0 && lifePointsL <= 0) {
 					vurnable = "BodyHead";
 					Speed = 2 + LevelManager.Level/40f;
@@ -817,7 +822,7 @@ public class MothershipScriptHard : EnemyScript {
 		{
 			val1= (float)node/(float)nodes;
 			xx=Mathf.Pow ((1-val1),3)*StartX+3*Mathf.Pow((1-val1),2)*(val1)*ControlX+3*(1-val1)*(Mathf.Pow(val1,2))*ControlX2+(Mathf.Pow(val1,3))*EndX;
-			yy=Mathf.Pow ((1-val1),3)*StartX+3*Mathf.Pow((1-val1),2)*(val1)*ControlX+3*(1-val1)*(Mathf.Pow(val1,2))*ControlX2+(Mathf.Pow(val1,3))*EndX;
+			yy=Mathf.Pow ((1-val1),3)*StartY+3*Mathf.Pow((1-val1),2)*(val1)*ControlY+3*(1-val1)*(Mathf.Pow(val1,2))*ControlY2+(Mathf.Pow(val1,3))*EndY;
 			if(node>0)
 			{
 				float dx=xx-dd0;

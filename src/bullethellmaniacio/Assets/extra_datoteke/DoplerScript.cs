@@ -68,9 +68,11 @@ public class DoplerScript : EnemyScript
     private int actionRepeatCount = 2;
     
     public Vector3 Goal = Vector3.back * -723;
+	Material hitMat;
 	public override void AnimateHit(float val)
 	{
-		Material newMat = new Material(originalMat);
+		if (hitMat == null) hitMat = new Material(originalMat);
+		Material newMat = hitMat;
 		if (val != -1)
 		{
 			float colVal = 5.0f - 20.0f * val;
@@ -433,7 +435,7 @@ public class DoplerScript : EnemyScript
             yield return new WaitForSeconds(Random.Range(4.0f, 7.0f));
             yield return new WaitForSeconds(0.2f);
             Speed = 2.1f + LevelManager.Level / 25f;
-            if (!stunned || !freezed)
+            if (!stunned && !freezed)
             {
                 GunFlash.enabled = true;
                 Flash.color = new Color(1f, 1f, 1f, 0.1f);
