@@ -57,6 +57,10 @@ internal static class AnimationExtensions
 		else
 		{
 			animation.Play(clipName);
+			while (animation.IsPlaying(clipName))
+				yield return null;
+			if (onComplete != null)
+				onComplete(true);
 		}
 	}
 
@@ -87,7 +91,7 @@ internal static class AnimationExtensions
 				_timeAtLastFrame = _timeAtCurrentFrame;
 
 				_progressTime += deltaTime;
-				animation.Play();
+				animation.Play(clipName);
 				_currState.normalizedTime = 1.0f - _progressTime / _currState.length;
 				animation.Sample();
 				animation.Stop();
@@ -106,6 +110,18 @@ internal static class AnimationExtensions
 				yield return new WaitForEndOfFrame();
 			}
 			yield return null;
+			if (onComplete != null)
+				onComplete(true);
+		}
+		else
+		{
+			var _currState = animation[clipName];
+			_currState.speed = -1f;
+			_currState.time = _currState.length;
+			animation.Play(clipName);
+			while (animation.IsPlaying(clipName))
+				yield return null;
+			_currState.speed = 1f;
 			if (onComplete != null)
 				onComplete(true);
 		}

@@ -383,11 +383,13 @@ public class BeginScript : MonoBehaviour
 		{
 			if (Onoff != 1)
 			{
+				if (btn.GetComponent<Renderer>().sharedMaterial != save)
+					Destroy(btn.GetComponent<Renderer>().sharedMaterial);
 				btn.GetComponent<Renderer>().sharedMaterial = save;
 			}
 			else
 			{
-				this.save = new Material(btn.GetComponent<Renderer>().sharedMaterial);
+				this.save = btn.GetComponent<Renderer>().sharedMaterial;
 				Material material = new Material(btn.GetComponent<Renderer>().sharedMaterial);
 				material.color = new Color(this.save.color.r, this.save.color.g, this.save.color.b, 0.6f);
 				btn.GetComponent<Renderer>().sharedMaterial = material;

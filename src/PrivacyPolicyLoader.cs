@@ -18,7 +18,7 @@ public class PrivacyPolicyLoader : MonoBehaviour
 
 	private void Awake()
 	{
-		if(instance != null) { Destroy(gameObject); }
+		if(instance != null) { Destroy(gameObject); return; }
 
 		instance = this;
 	}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -70,6 +71,48 @@ public class BattleTests
 			Assert.Equal(1f, joystick.position.y, 3);
 			Assert.Equal(0f, Pivot.eulerAngles.z, 1);
 			Assert.True(Gun.particleCount > 0);
+		}
+	}
+
+	[Fact]
+	public void AnUpgradesExtraGunsFireAndItsExtraHealthOutlastsAHit()
+	{
+		using (var game = Battle(1, () => { PlayerScript.gunNumber = 2; PlayerScript.Invertory[0] = new Upgrade("turretsDefault", 0f, 50, 0f, 0f, 0f, 0f, 1, true); }))
+		{
+			game.Run(0.1f);
+			game.Host.Touch(Screen(0, 5), 1f);
+			game.Run(1f);
+			Transform turret = Pivot.Find("turet");
+			Assert.Equal(3, turret.childCount);
+			for (int i = 0; i < 3; i++)
+				Assert.True(turret.GetChild(i).GetComponent<ParticleEmitter>().particleCount > 0, "gun " + i);
+
+			var player = Game.Find<PlayerScript>("pivot");
+			Assert.Equal(150f, player.GetLife());
+			game.Until(() => player.GetLife() < 150f, 30f, "a hit on the planet");
+			Assert.InRange(player.GetLife(), 140f, 147f);
+		}
+	}
+
+	sealed class Fingers : MonoBehaviour
+	{
+		public readonly List<int[]> Seen = new List<int[]>();
+		void Update() { Seen.Add(Input.touches.Select(t => t.fingerId).ToArray()); }
+	}
+
+	[Fact]
+	public void ATouchKeepsItsFingerWhenAnEarlierOneEnds()
+	{
+		using (var game = Battle(1))
+		{
+			var fingers = new GameObject("Fingers").AddComponent<Fingers>();
+			game.Host.Touch(Screen(0, 5), 0.3f);
+			game.Run(0.1f);
+			game.Host.Touch(Screen(5, 0), 1f);
+			game.Run(0.5f);
+			int[] both = fingers.Seen.First(f => f.Length == 2);
+			Assert.NotEqual(both[0], both[1]);
+			Assert.All(fingers.Seen.SkipWhile(f => f.Length < 2), f => Assert.Contains(both[1], f));
 		}
 	}
 

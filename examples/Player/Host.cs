@@ -15,6 +15,8 @@ public class Host
 		public Vector2 from, to;
 		public float start, end;
 		public bool begun;
+		static int fingers;
+		public readonly int finger = fingers++;
 	}
 
 	readonly List<Hold> holds = new List<Hold>();
@@ -70,7 +72,7 @@ public class Host
 			Vector2 at = ending ? h.to : h.from + (h.to - h.from) * Mathf.Clamp01((t - h.start) / (h.end - h.start));
 			if (h.kind == "touch" || h.kind == "aim")
 			{
-				touches.Add(new Touch(holds.IndexOf(h), at, phase));
+				touches.Add(new Touch(h.finger, at, phase));
 				UnityEngine.Input.SetMouse(at, phase == TouchPhase.Began, phase == TouchPhase.Ended);
 			}
 			else if (h.kind == "key") UnityEngine.Input.SetKey(h.name, phase == TouchPhase.Began, ending);

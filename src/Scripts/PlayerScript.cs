@@ -708,7 +708,7 @@ public class PlayerScript : MonoBehaviour {
 				if(clone)StartCoroutine("animateFire2");
 				
 				
-				for(int i=0;i<gunNumber;i++)
+				for(int i=0;i<Number;i++)
 				{
 					
 					myTransform.Find("turet").GetChild(i).GetComponent<ParticleEmitter>().Emit (1);
@@ -722,7 +722,7 @@ public class PlayerScript : MonoBehaviour {
 				
 			}
 			if(equipped>-1)
-			yield return new WaitForSeconds(1/(fireRate+(int)Invertory[equipped].FireRate)); 
+			yield return new WaitForSeconds(1/(fireRate+Invertory[equipped].FireRate)); 
 			else
 			yield return new WaitForSeconds(1/fireRate); 
 
@@ -944,7 +944,7 @@ public class PlayerScript : MonoBehaviour {
 			StartCoroutine("FireShield");
 			try{
 				if(som!=null && som.transform.parent!=null && som.transform.parent.GetComponent<EnemyScript>()!=null)
-					life=Mathf.Clamp(life-som.transform.parent.GetComponent<EnemyScript>().getWeaponDmg(),0,MaxHP);
+					life=Mathf.Clamp(life-som.transform.parent.GetComponent<EnemyScript>().getWeaponDmg(),0,MaxHP+((equipped>-1)?(Invertory[equipped].Health):(0f)));
 				enemysInaRow = 0;
 				multiplier=1;
 				enemysInaRow=0;
@@ -961,13 +961,13 @@ public class PlayerScript : MonoBehaviour {
 				GameObject.Find("WaveText233").GetComponent<Renderer>().enabled=false;
 				GameObject.Find("Combo").GetComponent<Renderer>().enabled=false;
 				multiplier = 1;
-				life=Mathf.Clamp(life-2f,0,MaxHP);
+				life=Mathf.Clamp(life-2f,0,MaxHP+((equipped>-1)?(Invertory[equipped].Health):(0f)));
 				if(BeginScript.soundOn)
 					enemiesHitPlanetSound.GetComponent<AudioSource>().Play();
 			}
 		}
 		else{
-			life=Mathf.Clamp(life-som.transform.parent.GetComponent<EnemyScript>().getWeaponDmg(),0,MaxHP);
+			life=Mathf.Clamp(life-som.transform.parent.GetComponent<EnemyScript>().getWeaponDmg(),0,MaxHP+((equipped>-1)?(Invertory[equipped].Health):(0f)));
 			if(BeginScript.soundOn)
 				enemiesHitPlanetSound.GetComponent<AudioSource>().Play();
 			enemysInaRow = 0;
@@ -984,7 +984,7 @@ public class PlayerScript : MonoBehaviour {
 	{
 		StartCoroutine("FireShield");
 		if(Application.loadedLevelName!="StoryScene")
-			life=Mathf.Clamp(life-x,0,MaxHP);
+			life=Mathf.Clamp(life-x,0,MaxHP+((equipped>-1)?(Invertory[equipped].Health):(0f)));
 		else{
 			if(life-x>0f)life=life-x;
 		}

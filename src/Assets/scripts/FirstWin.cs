@@ -252,6 +252,7 @@ public class FirstWin : MonoBehaviour {
 					if(string.IsNullOrEmpty (www.error)) {
 						ZenvirixCMS.Instance.StartCMSAction("Level");
 					}
+					www.Dispose();
 			
 		
 		
@@ -343,13 +344,15 @@ public class FirstWin : MonoBehaviour {
 	void AnimateButton(GameObject btn, int Onoff) {
 		if(btn.name != "achivments vlada") { 
 			if(Onoff == 1) {
-				save = new Material(btn.GetComponent<Renderer>().sharedMaterial);
+				save = btn.GetComponent<Renderer>().sharedMaterial;
 				
 				Material mat2 = new Material(btn.GetComponent<Renderer>().sharedMaterial);
 				mat2.color = new Color(save.color.r,save.color.g,save.color.b,0.6f);
 				btn.GetComponent<Renderer>().sharedMaterial = mat2;
 			}
 			else {
+				if(btn.GetComponent<Renderer>().sharedMaterial != save)
+					Destroy(btn.GetComponent<Renderer>().sharedMaterial);
 				btn.GetComponent<Renderer>().sharedMaterial = save;
 			}
 		}

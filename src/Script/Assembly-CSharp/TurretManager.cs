@@ -38,6 +38,7 @@ public class TurretManager : MonoBehaviour
             WWW www = new WWW(filePath);
             yield return (object)www;
             xmlString = www.text;
+            www.Dispose();
         }
         else
         {
@@ -130,6 +131,7 @@ public class TurretManager : MonoBehaviour
             WWW www = new WWW(filePath);
             yield return (object)www;
             xmlString = www.text;
+            www.Dispose();
         }
         else
         {

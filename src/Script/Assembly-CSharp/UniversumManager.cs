@@ -41,6 +41,7 @@ public class UniversumManager
             WWW www = new WWW(filePath);
             yield return (object)www;
             xmlString = www.text;
+            www.Dispose();
         }
         else
         {
@@ -105,6 +106,7 @@ public class UniversumManager
             WWW www = new WWW(filePath);
             yield return (object)www;
             xmlString = www.text;
+            www.Dispose();
         }
         else
         {

@@ -23,7 +23,10 @@ public class LevelInfo  {
 		starNumber=int.Parse(parsedString[2]);
 		hasActiveEvent=bool.Parse(parsedString[3]);
 		unlocksLevels=parsedString[4];
-		firstMission.ParseString(parsedString[5]);
+		DateTime.TryParse(parsedString[5], out expires);
+		firstMission.ParseString(parsedString[6]);
+		activeEvent=new MissionInfo();
+		activeEvent.ParseString(parsedString[7]);
 	}
 
 

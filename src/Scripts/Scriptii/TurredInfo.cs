@@ -287,7 +287,7 @@ public class TurretInfo {
 			bonusMoney = value;
 		}
 	}
-	public string ToString(){
+	public override string ToString(){
 		return bonusMoney+"!"+bought+"!"+criticalChance+"!"+criticalMultiplier+"!"+damage+"!"+fireRate+"!"+homing+"!"+
 		level+"!"+maxHealth+"!"+name+"!"+overTimeDamage+"!"+overTimeDuration+"!"+scatterTip+"!"+scatterCount+"!"+splashDamage+"!"+
 			splashRadius+"!"+stunChance+"!"+stunDuration+"!"+type+"!"+unlocked+"!"+upgradeInfo;

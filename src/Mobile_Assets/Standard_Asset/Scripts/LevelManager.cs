@@ -341,6 +341,10 @@ public class LevelManager : MonoBehaviour
         FireImg.GetComponent<Collider>().enabled = false;
         PlayerScript.ActiveSupperPower = false;
         StartCoroutine(GameObject.Find("Tutorail").GetComponent<Animation>().Reverse("TutorailAnim", false, (what) => { helpBool = true; }));
+        while (!helpBool)
+        {
+            yield return 0;
+        }
         helpBool = false;
         Time.timeScale = 1f;
         timeToShowNextElement = System.DateTime.Now.AddSeconds(2);
@@ -693,6 +697,7 @@ public class LevelManager : MonoBehaviour
                     Time.timeScale = 1f;
                     Application.LoadLevelAsync("BeginScene");
                 }
+                yield break;
             }
         }
     }
@@ -751,7 +756,7 @@ public class LevelManager : MonoBehaviour
             GameObject.Find("WellDone").GetComponentInChildren<TextMesh>().text = "Good job soldier! Delta \nquadrant is safe! Your next \nassignment is on planetoid\nt2-Hl9001 in Sigma Quadrant.\nKeep up the good work!";
             GameObject.Find("WellDone").GetComponent<Animation>().Play();
             yield return new WaitForSeconds(2);
-        while (Input.GetMouseButtonDown(0) || MogaCursorScript.simulateMouseButtonDown)
+        while (!Input.GetMouseButtonDown(0) && !MogaCursorScript.simulateMouseButtonDown)
 			yield return 0;
         }
         yield return new WaitForSeconds(2);
@@ -1987,7 +1992,7 @@ public class LevelManager : MonoBehaviour
                 }
                 if (Level > 25)
                 {
-                    bomberHardNum = (int)(bomberNum * ((Level - 30) / 10f));
+                    bomberHardNum = (int)(bomberNum * ((Level - 25) / 10f));
                     bomberNum -= bomberHardNum;
                 }
                 if (Level > 30)
