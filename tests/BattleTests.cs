@@ -175,6 +175,7 @@ public class BattleTests
 		{
 			game.Until(() => GameObject.Find("CopterPrefab(Clone)") != null, 20f, "a copter");
 			EnemyScript copter = GameObject.Find("CopterPrefab(Clone)").GetComponent<EnemyScript>();
+			float speed = copter.Speed;
 			game.Host.Aim(60f);
 			game.Until(() => copter.lifePoints < copter.startLife, 30f, "a hit");
 
@@ -189,6 +190,10 @@ public class BattleTests
 			game.Run(0.3f);
 			Assert.Equal(stopped, copter.transform.position);
 			Assert.True(critical == null);
+			PlayerScript.stunChance = 0;
+			PlayerScript.playerDamage = 0;
+			game.Run(3f);
+			Assert.Equal(speed, copter.Speed);
 		}
 	}
 

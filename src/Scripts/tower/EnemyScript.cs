@@ -44,6 +44,8 @@ public abstract class EnemyScript : MonoBehaviour {
     protected float hiteffect;
     public float Speed = 0.5f;
     protected bool stunned;
+    private float stunSpeed;
+    private int stuningStops;
 
 	public GameObject criticaltext;
     public GameObject stuntxt;
@@ -447,7 +449,7 @@ public abstract class EnemyScript : MonoBehaviour {
 
     IEnumerator StuningStop(int val)
     {
-        float helpSpeed = Speed;
+        float helpSpeed = (stuningStops++ == 0) ? (stunSpeed = Speed) : stunSpeed;
         float step = Speed * 0.1f;
         bool someboolean = true;
         while (someboolean)
@@ -469,6 +471,7 @@ public abstract class EnemyScript : MonoBehaviour {
             startStun = Time.time;
             yield return new WaitForSeconds(0.5f);
             Speed = helpSpeed;
+            stuningStops--;
         }
         if (val == 2)
         {
@@ -477,6 +480,7 @@ public abstract class EnemyScript : MonoBehaviour {
             freezed = true;
             yield return new WaitForSeconds(0.5f);
             Speed = helpSpeed;
+            stuningStops--;
         }
     }
 
@@ -737,6 +741,7 @@ public abstract class EnemyScript : MonoBehaviour {
                         if (PlayerScript.iceDur / 0.5f > 0)
                         {
                             StartCoroutine(StuningStop(2));
+                            StopCoroutine("FireWeapon");
                             StopCoroutine("Teleporter");
                             StopCoroutine("SpawnHelpers");
                             StopCoroutine("ChargeFlash");
@@ -880,7 +885,7 @@ public abstract class EnemyScript : MonoBehaviour {
 					money.SendMessage("TheStart", pointValue);
                     Destroy(money, 2);
                     if(name.Contains("Diri") || name.Contains("Dopl") ||name.Contains("other"))
-                    Camera.main.GetComponent<Animation>().Play("GameOver 1");
+                    Camera.main.GetComponent<Animation>().Play((name.Contains("Dopl") ? (name.Contains("Hard") ? myTransform.GetComponent<DoplerScriptHard>().isImage : myTransform.GetComponent<DoplerScript>().isImage) : name.Contains("other") && (name.Contains("Hard") ? myTransform.GetComponent<MothershipScriptHard>().isImage : myTransform.GetComponent<MothershipScript>().isImage)) ? "GameOver 2" : "GameOver 1");
 					player.SendMessage("AddPoints", pointValue);
                     Destroy(Instantiate(expPreff), 5f);
 					if (BeginScript.soundOn)
@@ -1346,7 +1351,7 @@ public abstract class EnemyScript : MonoBehaviour {
 		if (!myTransform.name.Contains ("ProBomber") && !myTransform.name.Contains ("Dopler"))
 		{
 			
-            if (myTransform.name.Contains("Mother")) {
+            if (myTransform.name.Contains("Mother") && destruction) {
                 if (myTransform.name.Contains("Hard"))
                 {
                     if (myTransform.GetComponent<MothershipScriptHard>().isImage)
