@@ -12,14 +12,14 @@ public class HomingSystem : MonoBehaviour {
 		new ParticleSystem.Particle[1000];
 	
 	void Update(){
-		GameObject a =GameObject.FindGameObjectWithTag("Enemy");
-		if(a!=null){
+		GameObject target =GameObject.FindGameObjectWithTag("Enemy");
+		if(target!=null){
 			int _length=GetComponent<ParticleSystem>().GetParticles(arrayOfParticles);
-			Debug.Log(_length+"###"+a.name);
+			Debug.Log(_length+"###"+target.name);
 			for(int i = 0; i < _length; i++)
 			{
 				Vector3 _direction = 
-					(a.transform.position - arrayOfParticles[i].position).normalized;
+					(target.transform.position - arrayOfParticles[i].position).normalized;
 				_direction=new Vector3(_direction.x,_direction.y,0);
 				arrayOfParticles[i].velocity += _direction * Time.deltaTime * 2.0f;
 			}      

@@ -13,7 +13,7 @@ public class LevelManager : MonoBehaviour
     public int wave;
     public GameObject emiiter;
     public GameObject emiiter2;
-    bool swithc;
+    bool trailSwitch;
     private ParticleSystem TrailEmmiter1;
     private ParticleSystem TrailEmmiter2;
     public static int clearStageEnergyBonus;
@@ -63,7 +63,7 @@ public class LevelManager : MonoBehaviour
     Vector3 pausedMenuStart;
     public GameObject pivot;
     Joystick joystickNov;
-    bool cudoneko = true;
+    bool waveSpawned = true;
     bool isplayingLowHP;
     public Material chargerJet;
     private GameObject RedScreen;
@@ -148,7 +148,7 @@ public class LevelManager : MonoBehaviour
         TrailEmmiter2 = emiiter2.transform.GetComponent<ParticleSystem>();
         pivot = GameObject.Find("pivot");
         clearStageEnergyBonus = 100+Level*5;
-        cudoneko = true;
+        waveSpawned = true;
         pausedMenu = GameObject.Find("PauseMenu");
         pausedMenuStart = pausedMenu.transform.position;
         Manabar = GameObject.Find("EnergyHolder").transform;
@@ -851,9 +851,9 @@ public class LevelManager : MonoBehaviour
                 GameObject.Find("LowHealthVerticalLeft").GetComponent<Renderer>().enabled = false;
                 GameObject.Find("LowHealthVerticalRight").GetComponent<Renderer>().enabled = false;
             }
-            if (!Spawning && cudoneko && Application.loadedLevelName != "StoryScene" && numberOfEnemys <= 0)
+            if (!Spawning && waveSpawned && Application.loadedLevelName != "StoryScene" && numberOfEnemys <= 0)
             {
-                cudoneko = false;
+                waveSpawned = false;
                 wave++;
                 if (BeginScript.Survival != 1)
                 {
@@ -1118,7 +1118,7 @@ public class LevelManager : MonoBehaviour
             tempObj.transform.Find("Particle System2").GetComponent<ParticleSystem>().Play();
 
             yield return new WaitForSeconds(1);
-            cudoneko = true;
+            waveSpawned = true;
             Spawning = false;
         }
 
@@ -1308,7 +1308,7 @@ public class LevelManager : MonoBehaviour
             tempObj.transform.Find("Particle System2").GetComponent<ParticleSystem>().Play();
 
             yield return new WaitForSeconds(1);
-            cudoneko = true;
+            waveSpawned = true;
             Spawning = false;
         }
 
@@ -1670,7 +1670,7 @@ public class LevelManager : MonoBehaviour
             tempObj.transform.Find("Particle System2").GetComponent<ParticleSystem>().Play();
 
             yield return new WaitForSeconds(1);
-            cudoneko = true;
+            waveSpawned = true;
             Spawning = false;
         }
     }
@@ -2193,7 +2193,7 @@ public class LevelManager : MonoBehaviour
             }
 
             Spawning = false;
-            cudoneko = true;
+            waveSpawned = true;
         }
         else
         {
@@ -2271,7 +2271,7 @@ public class LevelManager : MonoBehaviour
                     }
                     yield return new WaitForSeconds(0.5f);
                 }
-                cudoneko = true;
+                waveSpawned = true;
                 Spawning = false;
             }
             if (wave == 3)
@@ -2441,7 +2441,7 @@ public class LevelManager : MonoBehaviour
                 tempNov.transform.Find("Particle System").GetComponent<ParticleSystem>().Play();
                 tempNov.transform.Find("Particle System2").GetComponent<ParticleSystem>().Play();
                 yield return new WaitForSeconds(1);
-                cudoneko = true;
+                waveSpawned = true;
                 Spawning = false;
             }
             if (wave == 4)
@@ -2548,7 +2548,7 @@ public class LevelManager : MonoBehaviour
                 tempNov.transform.Find("Particle System").GetComponent<ParticleSystem>().Play();
                 tempNov.transform.Find("Particle System2").GetComponent<ParticleSystem>().Play();
                 yield return new WaitForSeconds(1);
-                cudoneko = true;
+                waveSpawned = true;
                 Spawning = false;
             }
             if (wave == 5)
@@ -2764,7 +2764,7 @@ public class LevelManager : MonoBehaviour
 				tempNov.transform.Find("Particle System").GetComponent<ParticleSystem>().Play();
 				tempNov.transform.Find("Particle System2").GetComponent<ParticleSystem>().Play();
                 yield return new WaitForSeconds(1);
-                cudoneko = true;
+                waveSpawned = true;
                 Spawning = false;
             }
         }
@@ -2777,13 +2777,13 @@ public class LevelManager : MonoBehaviour
             GameObject[] ts = GameObject.FindGameObjectsWithTag("EnemySwarmer");
             for (int i = 0; i < ts.Length; i++)
             {
-                if (swithc)
+                if (trailSwitch)
                 {
                     if (ts[i])
                     {
                         TrailEmmiter1.transform.position = ts[i].transform.position;
                         TrailEmmiter1.Emit(1);
-                        swithc = false;
+                        trailSwitch = false;
                         yield return new WaitForSeconds(1e-20f);
                     }
                 }
@@ -2793,7 +2793,7 @@ public class LevelManager : MonoBehaviour
                     {
                         TrailEmmiter2.transform.position = ts[i].transform.position;
                         TrailEmmiter2.Emit(1);
-                        swithc = true;
+                        trailSwitch = true;
                         yield return new WaitForSeconds(1e-20f);
                     }
                 }
