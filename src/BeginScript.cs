@@ -98,7 +98,7 @@ public class BeginScript : MonoBehaviour
             i=0;
             foreach (string s in sAchievements)
             {
-                syncAchivements[i] = (s == "1") ? true : false;
+                syncAchivements[i] = s == "1";
                 i++;
             }
         }
@@ -143,7 +143,7 @@ public class BeginScript : MonoBehaviour
         GameObject.Find("All").GetComponent<Animation>()["SettingsExpand"].speed = -1;
         if (PlayerPrefs.HasKey("musicOn"))
         {
-            musicOn = PlayerPrefs.GetInt("musicOn") == 0 ? false : true;
+            musicOn = PlayerPrefs.GetInt("musicOn") != 0;
         }
         else
         {
@@ -152,7 +152,7 @@ public class BeginScript : MonoBehaviour
         }
         if (PlayerPrefs.HasKey("soundOn"))
         {
-            soundOn = PlayerPrefs.GetInt("soundOn") == 0 ? false : true;
+            soundOn = PlayerPrefs.GetInt("soundOn") != 0;
         }
         else
         {

@@ -10,7 +10,7 @@ public class FirstWin : MonoBehaviour {
 	Material save;
 	void Start() {
 		PlayerScript.waitImMirroring = false;
-		StartCoroutine("Playy");
+		StartCoroutine("ShowTapMessage");
 		timeSt = Time.time;
 		GameObject.Find("enmykilled").GetComponent<TextMesh>().text = PlayerScript.enemysKilled.ToString() + "/" + LevelManager.maxEnemys.ToString() + ":" + LevelManager.remHealth;
 		Time.timeScale = 1f;
@@ -44,7 +44,7 @@ public class FirstWin : MonoBehaviour {
 			PlayerScript.money += PlayerScript.gainedPoints;
 			PlayerScript.energyPoints += PlayerScript.gainedenergyPoints;
 
-			Invoke("Ajmooo",1);
+			Invoke("ShowGameOverGrade",1);
 			try {
 				using(AndroidJavaClass playerClass2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				using(AndroidJavaObject x2 = playerClass2.GetStatic<AndroidJavaObject>("currentActivity"))
@@ -54,7 +54,7 @@ public class FirstWin : MonoBehaviour {
 	
 	}
 	
-	void Ajmooo() {
+	void ShowGameOverGrade() {
 		if(BeginScript.achievements[6] %10 == 0) {
 			BeginScript.achievements[6]++;
 			if(BeginScript.achievements[6] == 11111)
@@ -87,7 +87,7 @@ public class FirstWin : MonoBehaviour {
 	}
 	
 	
-	IEnumerator Playy() {
+	IEnumerator ShowTapMessage() {
 		yield return new WaitForSeconds(3);
 		if((LevelManager.Level%5==0 && LevelManager.Level > 4 && LevelManager.Level > PlayerScript.rate) || (((LevelManager.Level) -1)%5 == 0 && LevelManager.Level > 5 && LevelManager.Level > PlayerScript.rate2 )|| ((LevelManager.Level-3)%5 == 0 && LevelManager.Level> 8)) {
 		}else {

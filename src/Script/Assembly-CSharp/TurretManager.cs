@@ -36,7 +36,7 @@ public class TurretManager : MonoBehaviour
         if (filePath.Contains("://"))
         {
             WWW www = new WWW(filePath);
-            yield return (object)www;
+            yield return www;
             xmlString = www.text;
             www.Dispose();
         }
@@ -129,7 +129,7 @@ public class TurretManager : MonoBehaviour
         if (filePath.Contains("://"))
         {
             WWW www = new WWW(filePath);
-            yield return (object)www;
+            yield return www;
             xmlString = www.text;
             www.Dispose();
         }

@@ -9,16 +9,16 @@ using System.Linq;
 public class UniversumManager
 {
     public LevelInfo[] levels;
-    public int unversum;
+    public int universum;
 
 
     public UniversumManager(int val)
     {
         if (val <= 0 || val > 3) {
-            unversum = 1;
+            universum = 1;
         }
         else {
-            unversum = val;
+            universum = val;
         }
     }
 
@@ -26,20 +26,20 @@ public class UniversumManager
     public IEnumerator LoadLevels()
     {
         string filePath;
-        if (PlayerPrefs.HasKey("fristReadLevels" + unversum))
+        if (PlayerPrefs.HasKey("fristReadLevels" + universum))
         {
-            filePath = Path.Combine(Application.persistentDataPath, "planets" + unversum + "Info.xml");
+            filePath = Path.Combine(Application.persistentDataPath, "planets" + universum + "Info.xml");
         }
         else
         {
-            filePath = Path.Combine(Application.streamingAssetsPath, "planets" + unversum + "Info.xml");
+            filePath = Path.Combine(Application.streamingAssetsPath, "planets" + universum + "Info.xml");
         }
 
         string xmlString;
         if (filePath.Contains("://"))
         {
             WWW www = new WWW(filePath);
-            yield return (object)www;
+            yield return www;
             xmlString = www.text;
             www.Dispose();
         }
@@ -54,7 +54,7 @@ public class UniversumManager
         levels = new LevelInfo[lvlnumber];
 
         string helpString = String.Empty;
-        int inenrInner;
+        int innerCount;
         for (int i = 0; i < lvlnumber; i++)
         {
             levels[i] = new LevelInfo();
@@ -68,20 +68,20 @@ public class UniversumManager
             }
 
             IEnumerable<XElement> nextHelp = xmls2.ElementAt(lvlnumber2 - 2).Elements();
-            inenrInner = nextHelp.Count();
-            for (int j = 0; j < (inenrInner - 1); j++)
+            innerCount = nextHelp.Count();
+            for (int j = 0; j < (innerCount - 1); j++)
             {
                 helpString = helpString + nextHelp.ElementAt(j).Value + "|";
             }
-            helpString = helpString + nextHelp.ElementAt(inenrInner - 1).Value + "!";
+            helpString = helpString + nextHelp.ElementAt(innerCount - 1).Value + "!";
 
             nextHelp = xmls2.ElementAt(lvlnumber2 - 1).Elements();
-            inenrInner = nextHelp.Count();
-            for (int j = 0; j < (inenrInner - 1); j++)
+            innerCount = nextHelp.Count();
+            for (int j = 0; j < (innerCount - 1); j++)
             {
                 helpString = helpString + nextHelp.ElementAt(j).Value + "|";
             }
-            helpString = helpString + nextHelp.ElementAt(inenrInner - 1).Value;
+            helpString = helpString + nextHelp.ElementAt(innerCount - 1).Value;
             levels[i].ParseString(helpString);
         }
     }
@@ -90,21 +90,21 @@ public class UniversumManager
     public IEnumerator SaveLevels()
     {
         string filePath;
-        if (PlayerPrefs.HasKey("fristReadLevels" + unversum))
+        if (PlayerPrefs.HasKey("fristReadLevels" + universum))
         {
-            filePath = Path.Combine(Application.persistentDataPath, "planets" + unversum + "Info.xml");
+            filePath = Path.Combine(Application.persistentDataPath, "planets" + universum + "Info.xml");
         }
         else
         {
-            filePath = Path.Combine(Application.streamingAssetsPath, "planets" + unversum + "Info.xml");
-            PlayerPrefs.SetInt("fristReadLevels" + unversum, 1);
+            filePath = Path.Combine(Application.streamingAssetsPath, "planets" + universum + "Info.xml");
+            PlayerPrefs.SetInt("fristReadLevels" + universum, 1);
         }
 
         string xmlString;
         if (filePath.Contains("://"))
         {
             WWW www = new WWW(filePath);
-            yield return (object)www;
+            yield return www;
             xmlString = www.text;
             www.Dispose();
         }
@@ -206,7 +206,7 @@ public class UniversumManager
 			helpString = String.Empty;
         }
 
-        filePath = Path.Combine(Application.persistentDataPath, "planets" + unversum + "Info.xml");
+        filePath = Path.Combine(Application.persistentDataPath, "planets" + universum + "Info.xml");
         xmlNov.Save(filePath);
     }
 

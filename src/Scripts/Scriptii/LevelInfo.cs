@@ -115,7 +115,7 @@ public class LevelInfo  {
 		starNumber=int.Parse(parsedString[2]);
 		hasActiveEvent=bool.Parse(parsedString[3]);
 		unlocksLevels=parsedString[4];
-		bool t = DateTime.TryParse( parsedString[5], out expires);
+		DateTime.TryParse( parsedString[5], out expires);
 		firstMission.ParseString(parsedString[6]);
 		activeEvent.ParseString(parsedString[7]);
 	}
