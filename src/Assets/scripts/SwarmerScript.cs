@@ -61,7 +61,7 @@ public class SwarmerScript : EnemyScript {
 	protected override void SetVariables () {
 		Speed = 1.9f+LevelManager.Level/50f;
 		originalMat = myTransform.Find("swarmer").GetComponent<Renderer>().sharedMaterial;
-		lifePoints = (int) 40+((LevelManager.Level-1)/5)*26;
+		lifePoints = 40+((LevelManager.Level-1)/5)*26;
 		startLife = lifePoints;
 		hitDmg = Random.Range (4f+LevelManager.Level/5f,5f+LevelManager.Level/5f);
 		WeaponDmg = 0;

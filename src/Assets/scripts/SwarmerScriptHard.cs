@@ -61,7 +61,7 @@ public class SwarmerScriptHard : EnemyScript {
 	protected override void SetVariables () {
 		Speed = 2f+LevelManager.Level/50f;
 		originalMat = myTransform.Find("swarmer").GetComponent<Renderer>().sharedMaterial;
-		lifePoints = (int) 40+((LevelManager.Level-1)/5)*70;
+		lifePoints = 40+((LevelManager.Level-1)/5)*70;
 		startLife = lifePoints;
 		hitDmg = Random.Range (4f+LevelManager.Level/5f,5f+LevelManager.Level/5f);
 		WeaponDmg = 0;

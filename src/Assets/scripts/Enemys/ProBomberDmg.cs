@@ -22,6 +22,5 @@ public class ProBomberDmg : MonoBehaviour
 			this.hit = false;
 		}
 		yield return new WaitForSeconds(0.00001f);
-		yield break;
 	}
 }

@@ -30,17 +30,17 @@ public class ProBomberHard : EnemyScript
 		Material material2 = hitMat2;
 		if (val != -1f)
 		{
-			float num;
+			float brightness;
 			if (!this.hiteffectshield)
 			{
-				num = 5f - 20f * val;
+				brightness = 5f - 20f * val;
 			}
 			else
 			{
-				num = 2f - 5f * val;
+				brightness = 2f - 5f * val;
 			}
-			material.SetColor("_Color", new Color(num, num, num, 1f));
-			material2.SetColor("_Color", new Color(num, num, num, 1f));
+			material.SetColor("_Color", new Color(brightness, brightness, brightness, 1f));
+			material2.SetColor("_Color", new Color(brightness, brightness, brightness, 1f));
 			this.Effects.GetComponent<Renderer>().material = material;
 			this.Effects.GetChild(0).GetComponent<Renderer>().material = material2;
 		}
@@ -57,22 +57,22 @@ public class ProBomberHard : EnemyScript
 
 	protected override void SetVariables()
 	{
-		float d = UnityEngine.Random.Range(11f, 16f);
+		float x = UnityEngine.Random.Range(11f, 16f);
 		if (UnityEngine.Random.Range(0, 10) > 4)
 		{
-			d = -d;
+			x = -x;
 		}
-		float d2 = UnityEngine.Random.Range(-11f, 11f);
-		this.myTransform.position = new Vector3(d, d2, 0f);
+		float y = UnityEngine.Random.Range(-11f, 11f);
+		this.myTransform.position = new Vector3(x, y, 0f);
 		this.pointValue = UnityEngine.Random.Range(15, 20);
 		this.WeaponDmg = 0;
 		this.drillingTime = 0f;
 		this.lifePoints = 150 + (LevelManager.Level - 1) / 5 * 80;
-		this.hitDmg = 10f + (float)LevelManager.Level / 30f;
-		this.drillDmg = 1f + (float)LevelManager.Level / 20f;
-		this.Speed = 0.6f + (float)LevelManager.Level / 50f;
+		this.hitDmg = 10f + LevelManager.Level / 30f;
+		this.drillDmg = 1f + LevelManager.Level / 20f;
+		this.Speed = 0.6f + LevelManager.Level / 50f;
 		this.Speed = Mathf.Clamp(this.Speed, 0f, 5f);
-		this.angle = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * 57.29578f;
+		this.angle = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * Mathf.Rad2Deg;
 		if (this.angle < 0f)
 		{
 			this.angle = 360f + this.angle;
@@ -128,7 +128,7 @@ public class ProBomberHard : EnemyScript
 			{
 				if (this.distance < 4f)
 				{
-					this.myTransform.rotation = Quaternion.RotateTowards(this.myTransform.rotation, Quaternion.Euler(0f, 0f, this.angle - 180f), 2f + (float)LevelManager.Level / 15f);
+					this.myTransform.rotation = Quaternion.RotateTowards(this.myTransform.rotation, Quaternion.Euler(0f, 0f, this.angle - 180f), 2f + LevelManager.Level / 15f);
 				}
 				if (this.distance != 0f && this.drillingTime == 0f)
 				{
@@ -196,27 +196,27 @@ public class ProBomberHard : EnemyScript
 			if (this.destruction)
 			{
 				this.destruction = false;
-				float num = 1f;
+				float damageFactor = 1f;
 				if (PlayerScript.clone)
 				{
-					num = PlayerScript.cloneDmg / 100f;
+					damageFactor = PlayerScript.cloneDmg / 100f;
 				}
 				this.destruction = false;
 				if (who[1] == "Player")
 				{
-					int num2 = UnityEngine.Random.Range(1, 100);
-					if ((float)PlayerScript.GetCritical() >= (float)num2)
+					int roll = UnityEngine.Random.Range(1, 100);
+					if (PlayerScript.GetCritical() >= roll)
 					{
-						this.lifePoints -= PlayerScript.getDmg() * 2 * num * PlayerScript.GetScater();
+						this.lifePoints -= PlayerScript.getDmg() * 2 * damageFactor * PlayerScript.GetScater();
 						this.criticaltext.transform.position = this.myTransform.position;
 						UnityEngine.Object.Instantiate<GameObject>(this.criticaltext);
 					}
 					else
 					{
-						this.lifePoints -= PlayerScript.getDmg() * num * PlayerScript.GetScater();
+						this.lifePoints -= PlayerScript.getDmg() * damageFactor * PlayerScript.GetScater();
 					}
-					num2 = UnityEngine.Random.Range(1, 100);
-					if ((float)PlayerScript.GetStun() >= (float)num2)
+					roll = UnityEngine.Random.Range(1, 100);
+					if (PlayerScript.GetStun() >= roll)
 					{
 						this.stunned = true;
 						this.startStun = Time.time;
@@ -236,9 +236,9 @@ public class ProBomberHard : EnemyScript
 				if (this.lifePoints <= 0f)
 				{
 					this.expPreff.transform.position = this.myTransform.position;
-					GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.Moneyy, base.transform.position, Quaternion.identity);
-					gameObject.SendMessage("TheStart", this.pointValue);
-					UnityEngine.Object.Destroy(gameObject, 2f);
+					GameObject money = UnityEngine.Object.Instantiate<GameObject>(this.Moneyy, base.transform.position, Quaternion.identity);
+					money.SendMessage("TheStart", this.pointValue);
+					UnityEngine.Object.Destroy(money, 2f);
 					UnityEngine.Object.Destroy(UnityEngine.Object.Instantiate(this.expPreff), 5f);
 					UnityEngine.Object.Destroy(base.gameObject);
 					this.player.SendMessage("AddPoints", this.pointValue);
@@ -286,7 +286,7 @@ public class ProBomberHard : EnemyScript
 			{
 				if (!this.freezed)
 				{
-					this.lifePoints -= PlayerScript.iceDmg * (float)PlayerScript.chargedBlast / 3f;
+					this.lifePoints -= PlayerScript.iceDmg * PlayerScript.chargedBlast / 3f;
 					if (PlayerScript.iceDur / 0.5f > 0f)
 					{
 						this.freezed = true;
@@ -310,9 +310,9 @@ public class ProBomberHard : EnemyScript
 			if (this.lifePoints <= 0f)
 			{
 				this.expPreff.transform.position = this.myTransform.position;
-				GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.Moneyy, base.transform.position, Quaternion.identity);
-				gameObject2.SendMessage("TheStart", this.pointValue);
-				UnityEngine.Object.Destroy(gameObject2, 2f);
+				GameObject money = UnityEngine.Object.Instantiate<GameObject>(this.Moneyy, base.transform.position, Quaternion.identity);
+				money.SendMessage("TheStart", this.pointValue);
+				UnityEngine.Object.Destroy(money, 2f);
 				UnityEngine.Object.Destroy(UnityEngine.Object.Instantiate(this.expPreff), 5f);
 				UnityEngine.Object.Destroy(base.gameObject);
 				this.player.SendMessage("AddPoints", this.pointValue);
