@@ -71,19 +71,19 @@ public class MothershipScript : EnemyScript {
 	bool dontMove;
 	bool sombool;
 	bool movingCrazy;
-	float stunTajmer;
+	float stunTimer;
 	public GameObject in1; public GameObject in2;
 	public GameObject DefPath2;
 	public MothershipScript parent;
 	int currentPoint = -1;
-	string What = string.Empty;
+	string hitPart = string.Empty;
 	bool firing = true;
 	Material hitMat;
 	Material hitMat2;
 	public override void AnimateHit(float val){
-		if (What == string.Empty)
+		if (hitPart == string.Empty)
 			return;
-		if (What== "leftSide1") {
+		if (hitPart== "leftSide1") {
 			if (hitMat == null) hitMat = new Material(originalMat);
 			Material mt = hitMat;
 			if(val!=-1){
@@ -96,7 +96,7 @@ public class MothershipScript : EnemyScript {
 				myTransform.Find("BAM1_group").Find("leftSide1").Find("bodySideLeft").GetComponent<Renderer>().material=originalMat;
 			}
 			return;
-		}else if (What== "rightSide1") {
+		}else if (hitPart== "rightSide1") {
 			if (hitMat == null) hitMat = new Material(originalMat);
 			Material mt = hitMat;
 			if(val!=-1){
@@ -141,7 +141,7 @@ public class MothershipScript : EnemyScript {
 						lifePointsL = 0;
 						expPreff.transform.position = myTransform.Find ("SpawnL").transform.position;
 						if (vurnable.Contains ("leftSide1")) {
-							What = string.Empty;
+							hitPart = string.Empty;
 						}
 						SpawnerLeft.enabled = false;
 						SpawnerRight.enabled = false;
@@ -161,7 +161,7 @@ public class MothershipScript : EnemyScript {
 						lifePointsR = 0f;
 						expPreff.transform.position = myTransform.Find ("SpawnR").transform.position;
 						if (vurnable.Contains ("rightSide1")) {
-							What = string.Empty;
+							hitPart = string.Empty;
 						}
 						SpawnerLeft.enabled = false;
 						SpawnerRight.enabled = false;
@@ -180,7 +180,7 @@ public class MothershipScript : EnemyScript {
 
 						expPreff.transform.position = myTransform.Find ("BAM1_group").Find ("BodyHead").transform.position;
 						if (vurnable.Contains ("BodyHead")) {
-							What = string.Empty;
+							hitPart = string.Empty;
 						}
 						Destroy (myTransform.Find ("BAM1_group").Find ("BodyHead").gameObject);
 						Destroy (Instantiate (expPreff), 5f);
@@ -193,8 +193,8 @@ public class MothershipScript : EnemyScript {
 			lifePointsB = 0;
 			myTransform.Find ("Holder").Find ("assaultBot").GetComponent<Renderer> ().enabled = false;
 			expPreff.transform.position = myTransform.Find ("BAM1_group").Find ("BodyHead").transform.position;
-			if (What == "BodyHead") {
-				What = string.Empty;
+			if (hitPart == "BodyHead") {
+				hitPart = string.Empty;
 			}
 			StopCoroutine ("ChargeSpawn");
 			Destroy (myTransform.Find ("BAM1_group").Find ("BodyHead").gameObject);
@@ -649,7 +649,7 @@ public class MothershipScript : EnemyScript {
 		}
 		GetComponent<Collider> ().enabled = true;
 		myTransform.Find ("BAM1_group").GetChild (0).GetComponent<Collider>().enabled=true;
-		yield return new WaitForSeconds ((float)Random.Range (1, 4));
+		yield return new WaitForSeconds (Random.Range (1, 4));
 
 
 
@@ -658,7 +658,7 @@ public class MothershipScript : EnemyScript {
 		vurnable = "BodyHead";
 		PlayerScript.waitImMirroring = false;
 
-		yield return new WaitForSeconds ((float)Random.Range (1, 4));
+		yield return new WaitForSeconds (Random.Range (1, 4));
 		vurnable = "BodyHead";
 	}
 	private IEnumerator MotherShipStuff () {
@@ -729,7 +729,7 @@ public class MothershipScript : EnemyScript {
 			if (vurnable.Contains (who [0])) {
 
 				hiteffect = Time.time;
-				What = who [0];
+				hitPart = who [0];
 				float damage = 1;
 				if (who [1] == "Player") {
 					float clonefire = 1;
@@ -751,7 +751,7 @@ public class MothershipScript : EnemyScript {
 					crt = Random.Range (1, 100);
 				}
 				hiteffectshield = false;
-				if (What == "leftSide1") {
+				if (hitPart == "leftSide1") {
 					lifePointsL -= damage;
 					if (lifePointsL <= 0) {
 
@@ -765,8 +765,8 @@ public class MothershipScript : EnemyScript {
 
 						lifePointsL = 0;
 						expPreff.transform.position = myTransform.Find ("SpawnL").transform.position;
-						if (What == "leftSide1")
-							What = string.Empty;
+						if (hitPart == "leftSide1")
+							hitPart = string.Empty;
 						
 						Destroy (spn1.gameObject);
 						StopCoroutine ("ChargeSpawn");
@@ -778,7 +778,7 @@ public class MothershipScript : EnemyScript {
 										SpawnerLeft.enabled = false;
 					}
 				}
-				if (What == "rightSide1") {
+				if (hitPart == "rightSide1") {
 					lifePointsR -= damage;
 					if (lifePointsR <= 0) {
 	
@@ -793,8 +793,8 @@ public class MothershipScript : EnemyScript {
 
 						lifePointsR = 0;
 						expPreff.transform.position = myTransform.Find ("SpawnR").transform.position;
-						if (What == "rightSide1")
-							What = string.Empty;
+						if (hitPart == "rightSide1")
+							hitPart = string.Empty;
 						Destroy (spn2.gameObject);
 						StopCoroutine ("ChargeSpawn");
 						SpawnerRight.enabled = false;
@@ -805,7 +805,7 @@ public class MothershipScript : EnemyScript {
 						SpawnerRight.enabled = false;
 					}
 				}
-				if (What == "BodyHead") {	
+				if (hitPart == "BodyHead") {	
 					lifePointsB -= damage;
 					if (lifePointsB <= 0) {
 						
@@ -813,8 +813,8 @@ public class MothershipScript : EnemyScript {
 						myTransform.Find ("Holder").Find ("assaultBot").GetComponent<Renderer> ().enabled = false;
 
 						expPreff.transform.position = myTransform.Find ("BAM1_group").Find ("BodyHead").transform.position;
-						if (What == "BodyHead")
-							What = string.Empty;
+						if (hitPart == "BodyHead")
+							hitPart = string.Empty;
 						StopCoroutine ("ChargeSpawn");
 						Destroy (myTransform.Find ("BAM1_group").Find ("BodyHead").gameObject);
 						if (BeginScript.soundOn)
@@ -831,7 +831,7 @@ public class MothershipScript : EnemyScript {
 				vurnable = "BodyHead";
 				Speed = 2f + LevelManager.Level / 40f;
 				hiteffect = Time.time;
-				What = who [0];
+				hitPart = who [0];
 				float damage = 1;
 				if (who [1] == "Player") {
 					float clonefire = 1;
@@ -851,7 +851,7 @@ public class MothershipScript : EnemyScript {
 					crt = Random.Range (1, 100);
 				}
 				hiteffectshield = false;
-				if (What == "leftSide1") {
+				if (hitPart == "leftSide1") {
 					lifePointsL -= damage;
 					if (lifePointsL <= 0) {
 						if (lifePointsR <= 0&& lifePointsL<=0) {
@@ -865,7 +865,7 @@ public class MothershipScript : EnemyScript {
 						Destroy (Instantiate (expPreff), 5f);	
 					}
 				}
-				if (What == "rightSide1") {
+				if (hitPart == "rightSide1") {
 					lifePointsR -= damage;
 					if (lifePointsR <= 0) {
 						if (lifePointsR <= 0&& lifePointsL<=0) {
@@ -879,7 +879,7 @@ public class MothershipScript : EnemyScript {
 						Destroy (Instantiate (expPreff), 5f);	
 					}
 				}
-				if (What == "BodyHead") {	
+				if (hitPart == "BodyHead") {	
 					lifePointsB -= damage;
 					if (lifePointsB <= 0) {
 						lifePointsB = 0;
@@ -1035,7 +1035,7 @@ public class MothershipScript : EnemyScript {
 		yield return new WaitForSeconds (1);
 		if (lifePointsR > 0) {
 			this.myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle0"].speed = 1.0F;
-			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle0"].time = (float)0;
+			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle0"].time = 0f;
 
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle0"].layer = 1;
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle0"].wrapMode = WrapMode.PingPong;
@@ -1044,7 +1044,7 @@ public class MothershipScript : EnemyScript {
 		}
 		if (lifePointsL > 0) {
 			this.myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].speed = 1.0F;
-			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].time = (float)0;
+			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].time = 0f;
 
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].layer = 2;
 			myTransform.Find ("BAM1_group").GetComponent<Animation> () ["idle1"].wrapMode = WrapMode.PingPong;
@@ -1096,7 +1096,7 @@ public class MothershipScript : EnemyScript {
 				}
 			} else {
 				vurnable = "leftSide1rightSide1";
-				stunTajmer = Time.time;
+				stunTimer = Time.time;
 				StartCoroutine("ChargeSpawn",SpawnerLeft);
 				SpawnerRight.enabled = false;
 				if (myTransform.Find ("SpawnL") != null) {

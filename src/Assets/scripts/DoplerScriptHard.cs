@@ -317,7 +317,7 @@ public class DoplerScriptHard : EnemyScript
 
     IEnumerator runAway()
     {
-		float lifeVal = (float)lifePoints;
+		float lifeVal = lifePoints;
 		while (lifeVal - lifePoints < startLife * 0.25f) {
 			yield return null;
 		}

@@ -39,9 +39,9 @@ public class MothershipPartsScript : MonoBehaviour
                 param[1] = som.tag;
 
             transform.parent.parent.SendMessage("ChildCollision", param);
-            yield return (object)new WaitForSeconds(0.01f);
+            yield return new WaitForSeconds(0.01f);
             this.hit = false;
         }
-        yield return (object)new WaitForSeconds(1E-05f);
+        yield return new WaitForSeconds(1E-05f);
     }
 }

@@ -6,7 +6,7 @@ public class MothershipScriptHard : EnemyScript {
 	private string vurnable = string.Empty;
 
 	private int currentPoint = -1;
-	private string What=string.Empty;
+	private string hitPart=string.Empty;
 	
 	public GameObject WeaponPrefab;
 	private GameObject BossSteamSound, DingSound, BossMusic, weap;
@@ -59,7 +59,7 @@ public class MothershipScriptHard : EnemyScript {
 	
 	private MothershipScriptHard skripta;
 	
-	private float stunTajmer = 0f;
+	private float stunTimer = 0f;
 	
 	public GameObject in1, in2;
 	
@@ -122,25 +122,25 @@ public class MothershipScriptHard : EnemyScript {
 	Material hitMat2;
 	public override void AnimateHit(float val){
 		
-		if (What != string.Empty) {
-			if(What=="leftSide1"){
+		if (hitPart != string.Empty) {
+			if(hitPart=="leftSide1"){
 				if (hitMat == null) hitMat = new Material(originalMat);
 				Material matHave = hitMat;
 				if(val!=-1){
-					float a = 5-20*val;
-					matHave.SetColor("_Color",new Color(a,a,a,1));
+					float brightness = 5-20*val;
+					matHave.SetColor("_Color",new Color(brightness,brightness,brightness,1));
 					myTransform.Find("BAM1_group").Find("leftSide1").Find("bodyBackLeft").GetComponent<Renderer>().material = matHave;
 					myTransform.Find("BAM1_group").Find("leftSide1").Find("bodySideLeft").GetComponent<Renderer>().material = matHave;
 				}else{
 					myTransform.Find("BAM1_group").Find("leftSide1").Find("bodyBackLeft").GetComponent<Renderer>().material = originalMat;
 					myTransform.Find("BAM1_group").Find("leftSide1").Find("bodySideLeft").GetComponent<Renderer>().material = originalMat;
 				}
-			}else if(What=="rightSide1"){
+			}else if(hitPart=="rightSide1"){
 				if (hitMat == null) hitMat = new Material(originalMat);
 				Material matHave = hitMat;
 				if(val!=-1){
-					float a = 5-20*val;
-					matHave.SetColor("_Color",new Color(a,a,a,1));
+					float brightness = 5-20*val;
+					matHave.SetColor("_Color",new Color(brightness,brightness,brightness,1));
 					myTransform.Find("BAM1_group").Find("rightSide1").Find("bodyBackRight").GetComponent<Renderer>().material = matHave;
 					myTransform.Find("BAM1_group").Find("rightSide1").Find("bodySideRight").GetComponent<Renderer>().material = matHave;
 				}else{
@@ -151,8 +151,8 @@ public class MothershipScriptHard : EnemyScript {
 				if (hitMat2 == null) hitMat2 = new Material(originalMat2);
 				Material matHave = hitMat2;
 				if(val!=-1){
-					float a = 5-20*val;
-					matHave.SetColor("_Color",new Color(a,a,a,1));
+					float brightness = 5-20*val;
+					matHave.SetColor("_Color",new Color(brightness,brightness,brightness,1));
 					myTransform.Find("Holder").Find("assaultBot").GetComponent<Renderer>().material = matHave;
 				}else{
 					myTransform.Find("Holder").Find("assaultBot").GetComponent<Renderer>().material = originalMat2;
@@ -179,7 +179,7 @@ public class MothershipScriptHard : EnemyScript {
 						lifePointsL = 0f;
 						expPreff.transform.position = myTransform.Find ("SpawnL").position;
 						if (vurnable.Contains ("leftSide1")) {
-							What = string.Empty;
+							hitPart = string.Empty;
 						}	
 						SpawnerLeft.enabled = false;
 						SpawnerRight.enabled = false;
@@ -198,7 +198,7 @@ public class MothershipScriptHard : EnemyScript {
 						lifePointsR = 0f;
 						expPreff.transform.position = myTransform.Find ("SpawnR").position;
 						if (vurnable.Contains ("rightSide1")) {
-							What = string.Empty;
+							hitPart = string.Empty;
 						}
 						SpawnerLeft.enabled = false;
 						SpawnerRight.enabled = false;
@@ -217,7 +217,7 @@ public class MothershipScriptHard : EnemyScript {
 						lifePointsB = 0f;
 						expPreff.transform.position = myTransform.Find("BAM1_group").Find("BodyHead").position;
 						if(vurnable.Contains("BodyHead")){
-							What=string.Empty;
+							hitPart=string.Empty;
 						}
 						Destroy(myTransform.Find("BAM1_group").Find("BodyHead").gameObject);
 						Destroy(Instantiate(expPreff),5);
@@ -232,8 +232,8 @@ public class MothershipScriptHard : EnemyScript {
 			myTransform.Find("Holder").Find("assaultBot").GetComponent<Renderer>().enabled = false;
 			
 			expPreff.transform.position = myTransform.Find("BAM1_group").Find("BodyHead").position;
-			if(What=="BodyHead"){
-				What=string.Empty;
+			if(hitPart=="BodyHead"){
+				hitPart=string.Empty;
 			}
 
 			StopCoroutine("ChargeSpawn");
@@ -618,7 +618,7 @@ public class MothershipScriptHard : EnemyScript {
 		if(vurnable.Contains(who[0])){
 			// Get Damage
 		    hiteffect = Time.time;
-			What = who[0];
+			hitPart = who[0];
 		    float tempScoreVal = 1f;
 		    if(who[1] == "Player"){
 				float dmgMulti = 1;
@@ -637,7 +637,7 @@ public class MothershipScriptHard : EnemyScript {
 			}
 			
 			hiteffectshield = false;
-			if(What=="leftSide1"){
+			if(hitPart=="leftSide1"){
 				lifePointsL -= tempScoreVal;
 				if(lifePointsL<=0){
 					if(lifePointsR <= 0){
@@ -646,8 +646,8 @@ public class MothershipScriptHard : EnemyScript {
 					}
 					lifePointsL = 0;
 					expPreff.transform.position = myTransform.Find("SpawnL").position;
-					if(What=="leftSide1"){
-						What=string.Empty;
+					if(hitPart=="leftSide1"){
+						hitPart=string.Empty;
 					}	
 					SpawnerLeft.enabled = false;
 					SpawnerRight.enabled = false;
@@ -660,7 +660,7 @@ public class MothershipScriptHard : EnemyScript {
 					Destroy(Instantiate(expPreff),5);
 					SpawnerLeft.GetComponent<Renderer>().enabled = false;
 				}
-			}else if(What == "rightSide1"){
+			}else if(hitPart == "rightSide1"){
 				lifePointsR -= tempScoreVal;
 				if(lifePointsR<=0){
 					if(lifePointsL <= 0){
@@ -672,8 +672,8 @@ public class MothershipScriptHard : EnemyScript {
 					
 					lifePointsR = 0;
 					expPreff.transform.position = myTransform.Find("SpawnR").position;
-					if(What=="rightSide1"){
-						What=string.Empty;
+					if(hitPart=="rightSide1"){
+						hitPart=string.Empty;
 					}
 					Destroy(spn2.gameObject);
 
@@ -684,14 +684,14 @@ public class MothershipScriptHard : EnemyScript {
 					Destroy(Instantiate(expPreff),5);
 					SpawnerRight.GetComponent<Renderer>().enabled = false;
 				}
-			}else if(What=="BodyHead"){
+			}else if(hitPart=="BodyHead"){
 				lifePointsB -= tempScoreVal;
 				if(lifePointsB<=0){
 					lifePointsB = 0;
 					myTransform.Find("Holder").Find("assaultBot").GetComponent<Renderer>().enabled = false;
 					expPreff.transform.position = myTransform.Find("BAM1_group").Find("BodyHead").position;
-					if(What=="BodyHead"){
-						What=string.Empty;
+					if(hitPart=="BodyHead"){
+						hitPart=string.Empty;
 					}
 					StopCoroutine("ChargeSpawn");
 					Destroy(myTransform.Find("BAM1_group").Find("BodyHead").gameObject);
@@ -711,7 +711,7 @@ public class MothershipScriptHard : EnemyScript {
 					
 			// Get Damage
 		    hiteffect = Time.time;
-			What = who[0];
+			hitPart = who[0];
 		    float tempScoreVal = 1f;
 		    if(who[1] == "Player"){
 				float dmgMulti = 1;
@@ -730,7 +730,7 @@ public class MothershipScriptHard : EnemyScript {
 			}
 			
 			hiteffectshield = false;
-			if(What=="leftSide1"){
+			if(hitPart=="leftSide1"){
 				lifePointsL -= tempScoreVal;
 				if(lifePointsL<=0){
 					if(lifePointsR <= 0 && lifePointsL <= 0){
@@ -744,7 +744,7 @@ public class MothershipScriptHard : EnemyScript {
 					Destroy(myTransform.Find("BAM1_group").Find("leftSide1").gameObject);
 					Destroy(Instantiate(expPreff),5);
 				}
-			}else if(What == "rightSide1"){
+			}else if(hitPart == "rightSide1"){
 				lifePointsR -= tempScoreVal;
 				if(lifePointsR<=0){
 					if(lifePointsR <= 0 && lifePointsL <= 0){
@@ -758,7 +758,7 @@ public class MothershipScriptHard : EnemyScript {
 					Destroy(myTransform.Find("BAM1_group").Find("rightSide1").gameObject);
 					Destroy(Instantiate(expPreff),5);
 				}
-			}else if(What=="BodyHead"){
+			}else if(hitPart=="BodyHead"){
 				lifePointsB -= tempScoreVal;
 				if(lifePointsB<=0){
 					lifePointsB = 0;
@@ -905,7 +905,7 @@ public class MothershipScriptHard : EnemyScript {
 				}
 			} else {
 				vurnable = "leftSide1rightSide1";
-				stunTajmer = Time.time;
+				stunTimer = Time.time;
 				StartCoroutine ("ChargeSpawn",SpawnerLeft);
 				if (myTransform.Find ("SpawnL") != null) {
 					SpawnerRight.enabled = false;
