@@ -35,11 +35,9 @@ public class CopterScriptHard : EnemyScript {
 	
 	private int currentPoint = -1;
 	
-	Material hitMat;
 	public override void AnimateHit(float val)
 	{
-		if (hitMat == null) hitMat = new Material(originalMat);
-		Material tempMaterial = hitMat;
+		Material tempMaterial = HitMaterial();
 		if (val != -1f)
 		{
 			float blendVal = (5 - (val * 20f));

@@ -73,12 +73,10 @@ public class DirigibleScript : EnemyScript {
 		PhazerTeleportSound = GameObject.Find("PhazerTeleportSound");
 		SpawnerFlash.enabled = false;
 	}
-	Material hitMat;
 	public override void AnimateHit(float val)
 	{
 
-		if (hitMat == null) hitMat = new Material(originalMat);
-		Material tempMaterial = hitMat;
+		Material tempMaterial = HitMaterial();
 		if (val != -1f)
 		{
 			float blendVal = (5 - (val * 20f));

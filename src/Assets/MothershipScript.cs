@@ -78,14 +78,12 @@ public class MothershipScript : EnemyScript {
 	int currentPoint = -1;
 	string hitPart = string.Empty;
 	bool firing = true;
-	Material hitMat;
 	Material hitMat2;
 	public override void AnimateHit(float val){
 		if (hitPart == string.Empty)
 			return;
 		if (hitPart== "leftSide1") {
-			if (hitMat == null) hitMat = new Material(originalMat);
-			Material mt = hitMat;
+			Material mt = HitMaterial();
 			if(val!=-1){
 				float gg=5-20*val;
 				mt.SetColor("_Color",new Color(gg,gg,gg,1));
@@ -97,8 +95,7 @@ public class MothershipScript : EnemyScript {
 			}
 			return;
 		}else if (hitPart== "rightSide1") {
-			if (hitMat == null) hitMat = new Material(originalMat);
-			Material mt = hitMat;
+			Material mt = HitMaterial();
 			if(val!=-1){
 				float gg=5-20*val;
 				mt.SetColor("_Color",new Color(gg,gg,gg,1));

@@ -26,10 +26,8 @@ public class ChargerScriptHard : EnemyScript {
     private float xMov;//how far along/away we are from left to right
 
 	#region custom override functions
-	Material hitMat;
 	public override void AnimateHit(float val) {
-		if (hitMat == null) hitMat = new Material(originalMat);
-		Material mat = hitMat;
+		Material mat = HitMaterial();
 		if (val != -1f) {			
 			float newval = 5.0f - 20.0f * val;
 			mat.SetColor ("_Color", new Color (newval, newval, newval, 1f));

@@ -27,10 +27,8 @@ public class CopterScript : EnemyScript {
     Renderer GunFlash;//we disable the gun flash renderer when the copter is not firing, as to save polygons and shader passes
 
     #region custom override functions
-    Material hitMat;
     public override void AnimateHit(float val) {
-        if (hitMat == null) hitMat = new Material(originalMat);
-        Material mat = hitMat;
+        Material mat = HitMaterial();
         if (val != -1f)
         {
             float newval = 5.0f - 20.0f * val;

@@ -50,11 +50,9 @@ public class DirigibleScriptHard : EnemyScript
         GunFlash.sharedMaterial = Flash;
     }
 
-    Material hitMat;
     public override void AnimateHit(float val)
     {
-        if (hitMat == null) hitMat = new Material(originalMat);
-        Material mat = hitMat;
+        Material mat = HitMaterial();
         if (val != -1f)
         {
             float col = 5f - (20f * val);

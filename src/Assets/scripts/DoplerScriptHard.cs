@@ -64,11 +64,9 @@ public class DoplerScriptHard : EnemyScript
     private DoplerScriptHard skripta;
 
 
-    Material hitMat;
     public override void AnimateHit(float val)
     {
-        if (hitMat == null) hitMat = new Material(originalMat);
-        Material mat = hitMat;
+        Material mat = HitMaterial();
 
         if (val != -1)
         {

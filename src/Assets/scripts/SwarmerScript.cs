@@ -42,10 +42,8 @@ public class SwarmerScript : EnemyScript {
 		Colission = true;
 	}
 
-	Material hitMat;
 	public override void AnimateHit(float val){
-		if (hitMat == null) hitMat = new Material(originalMat);
-		Material tempMat = hitMat;
+		Material tempMat = HitMaterial();
 		if (val != -1) {
 			float tempCol = 5f-20*val;
 			tempMat.SetColor("_Color", new Color(tempCol, tempCol, tempCol, 1));

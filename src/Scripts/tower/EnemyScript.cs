@@ -64,6 +64,14 @@ public abstract class EnemyScript : MonoBehaviour {
 
 
     protected Material originalMat;
+    Material hitMat;
+
+    // The hit flash tints one copy of originalMat, made on the first hit and reused after.
+    protected Material HitMaterial()
+    {
+        if (hitMat == null) hitMat = new Material(originalMat);
+        return hitMat;
+    }
     protected ParticleSystem StunedAnim;
 
     protected abstract void SetVariables();

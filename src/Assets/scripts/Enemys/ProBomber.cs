@@ -20,12 +20,10 @@ public class ProBomber : EnemyScript
 
 	private ParticleSystem TrailEmmiter2;
 
-	Material hitMat;
 	Material hitMat2;
 	public override void AnimateHit(float val)
 	{
-		if (hitMat == null) hitMat = new Material(this.originalMat);
-		Material material = hitMat;
+		Material material = HitMaterial();
 		if (hitMat2 == null) hitMat2 = new Material(this.mat2);
 		Material material2 = hitMat2;
 		if (val != -1f)

@@ -118,14 +118,12 @@ public class MothershipScriptHard : EnemyScript {
 		vurnable = "BodyHead";
 	}
 	
-	Material hitMat;
 	Material hitMat2;
 	public override void AnimateHit(float val){
 		
 		if (hitPart != string.Empty) {
 			if(hitPart=="leftSide1"){
-				if (hitMat == null) hitMat = new Material(originalMat);
-				Material matHave = hitMat;
+				Material matHave = HitMaterial();
 				if(val!=-1){
 					float brightness = 5-20*val;
 					matHave.SetColor("_Color",new Color(brightness,brightness,brightness,1));
@@ -136,8 +134,7 @@ public class MothershipScriptHard : EnemyScript {
 					myTransform.Find("BAM1_group").Find("leftSide1").Find("bodySideLeft").GetComponent<Renderer>().material = originalMat;
 				}
 			}else if(hitPart=="rightSide1"){
-				if (hitMat == null) hitMat = new Material(originalMat);
-				Material matHave = hitMat;
+				Material matHave = HitMaterial();
 				if(val!=-1){
 					float brightness = 5-20*val;
 					matHave.SetColor("_Color",new Color(brightness,brightness,brightness,1));

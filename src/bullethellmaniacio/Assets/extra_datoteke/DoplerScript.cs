@@ -68,11 +68,9 @@ public class DoplerScript : EnemyScript
     private int actionRepeatCount = 2;
     
     public Vector3 Goal = Vector3.back * -723;
-	Material hitMat;
 	public override void AnimateHit(float val)
 	{
-		if (hitMat == null) hitMat = new Material(originalMat);
-		Material newMat = hitMat;
+		Material newMat = HitMaterial();
 		if (val != -1)
 		{
 			float colVal = 5.0f - 20.0f * val;
